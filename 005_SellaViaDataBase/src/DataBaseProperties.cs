@@ -8,13 +8,13 @@ namespace SellaVia.DataBase
     /// </summary>
     public enum DataBaseTypes
     {
-        ACCESS2007, ACCESS, EXCEL, SQLite
+        ACCESS2007, ACCESS, EXCEL, SQLite, Access2003 = ACCESS
     };
 
 
     public enum DataBaseSecurityLevel
     {
-        STANDARD, TRUST
+        STANDARD, TRUST, Lock = STANDARD, Password = TRUST
     };
 
 

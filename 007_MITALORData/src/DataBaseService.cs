@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 
 using SellaVia;
@@ -25,7 +26,7 @@ namespace MITALOR.Data
             string filePath = Assembly.GetExecutingAssembly().Location;
             // Keeps only the folder of the running assembly, so the database files are looked up
             // in its Data subfolder.
-            filePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
+            filePath = Path.GetDirectoryName(filePath);
             // Any value other than exactly "SQLite" selects the Access database; a missing setting
             // falls back to SQLite.
             string database = Setting.GetValue<string>("DataSource", "DataBaseType", "SQLite");
@@ -33,7 +34,7 @@ namespace MITALOR.Data
             {
                 // No user info is passed here because the SQLite file uses lock-level security
                 // instead of a password.
-                m_dbConnection = new DataBaseConnection(filePath + @"\Data\GARSARIX.db", DataBaseTypes.SQLite, DataBaseSecurityLevel.Lock, null)
+                m_dbConnection = new DataBaseConnection(Path.Combine(filePath, "Data", "GARSARIX.db"), DataBaseTypes.SQLite, DataBaseSecurityLevel.Lock, null)
                 {
                     KeepOpen = true,
                     ThrowException = true,
@@ -43,7 +44,7 @@ namespace MITALOR.Data
             {
                 // The Access file is opened with the shared static credentials, since it is
                 // password-protected.
-                m_dbConnection = new DataBaseConnection(filePath + @"\Data\GARSARIX.DB.mdb", DataBaseTypes.Access2003, DataBaseSecurityLevel.Password, m_sUserinfo)
+                m_dbConnection = new DataBaseConnection(Path.Combine(filePath, "Data", "GARSARIX.DB.mdb"), DataBaseTypes.Access2003, DataBaseSecurityLevel.Password, m_sUserinfo)
                 {
                     KeepOpen = true,
                     ThrowException = true,

@@ -1,0 +1,9 @@
+namespace MITALOR.Contracts
+{
+    /// <summary>
+    /// Database Service
+    /// </summary>
+    public interface IDataBaseService : IService, IDataBaseConnection
+    {
+    }
+}

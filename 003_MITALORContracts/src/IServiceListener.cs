@@ -1,0 +1,9 @@
+namespace MITALOR.Contracts
+{
+    /// <summary>
+    /// Listener that can be attached to an IAttachableService.
+    /// </summary>
+    public interface IServiceListener
+    {
+    }
+}
