@@ -2,6 +2,7 @@ using SellaVia.Common;
 using MITALOR.Contracts;
 using SellaVia.Measurement;
 using System.ComponentModel;
+using IViewController = MITALOR.Contracts.IViewController;
 
 namespace MITALOR.Project
 {

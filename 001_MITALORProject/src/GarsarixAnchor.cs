@@ -412,7 +412,7 @@ namespace MITALOR.Project
         {
             StringBuilder str = new StringBuilder();
             str.Append("<GarsarixAnchor>");
-            str.Append(XML.ValueString(nameof(AnchorType), anchorType.ToString()));
+            str.Append(XML.ValueString(nameof(AnchorType), anchorType.DeclaredName()));
             str.Append(XML.ValueString(nameof(Thread), thread));
             str.Append(XML.ValueString(nameof(Length), length[Linear.mm].ToString("0.##")));
             str.Append(XML.ValueString(nameof(ScrewStrengthClass), screwstrengthclass));

@@ -3,6 +3,7 @@ using SellaVia.Common;
 using MITALOR.Contracts;
 using System.ComponentModel;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace MITALOR.Project
 {
@@ -20,6 +21,18 @@ namespace MITALOR.Project
     protected virtual void firePropertyChanged<T>( string propertyName, T oldValue, T newValue )
     {
       PropertyChanged?.Invoke( this, new PropertyChangedEventArgs<T>( propertyName, oldValue, newValue ) );
+    }
+    /// <summary>
+    /// Applies a change and raises it under the calling property's name; nothing happens when
+    /// nothing changed.
+    /// </summary>
+    protected void firePropertyChanged( bool changed, Action apply, [CallerMemberName] string propertyName = null )
+    {
+      if ( changed )
+      {
+        apply();
+        PropertyChanged?.Invoke( this, new PropertyChangedEventArgs( propertyName ) );
+      }
     }
     /// <summary>
     /// Re-raises an event under a new name; generic arguments are rebuilt through their

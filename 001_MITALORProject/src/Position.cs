@@ -553,12 +553,12 @@ namespace MITALOR.Project
 					// These assign the field directly, so the loaded fastener gets no
 					// PropertyChanged forwarding and no "Fastener1" event is raised.
 					fastener1.SetXMLValues(child);
-					// Anchor types from TSK2 to UK3 are mapped on load. TSK3 and UK3 become TSK1,
-					// the rest become NORMAL. The original type is kept in Common.Remark.
-					if (temp >= Contracts.EAnchorType.ANCHORAGE_TSK2 && temp <= Contracts.EAnchorType.ANCHORAGE_UK3)
+					// Legacy MITALOR2 types (MITALOR2_T_150..MITALOR2_L_100) are mapped on load: the L types
+					// become MITALOR3_L_100, the T and U types MITALOR3_T_100. The original type is kept in Common.Remark.
+					if (temp >= Contracts.EAnchorType.MITALOR2_T_150 && temp <= Contracts.EAnchorType.MITALOR2_L_100)
 					{
-						fastener1.AnchorType = (temp == Contracts.EAnchorType.ANCHORAGE_TSK3 || temp == Contracts.EAnchorType.ANCHORAGE_UK3) ? Contracts.EAnchorType.ANCHORAGE_TSK1 : Contracts.EAnchorType.ANCHORAGE_NORMAL;
-						common.Remark += string.Format("(*){0}", temp);
+						fastener1.AnchorType = (temp == Contracts.EAnchorType.MITALOR2_L_150 || temp == Contracts.EAnchorType.MITALOR2_L_100) ? Contracts.EAnchorType.MITALOR3_L_100 : Contracts.EAnchorType.MITALOR3_T_100;
+						common.Remark += string.Format("(*){0}", Contracts.EAnchorTypeNames.DeclaredName(temp));
 					}
 					if (fastener1.Thread == "M20")
 					{//不符合PDF中对 厚度<300 无斜拉的限制
@@ -588,10 +588,10 @@ namespace MITALOR.Project
 					var temp = XML.ParseEnum<Contracts.EAnchorType>(child.SelectSingleNode("AnchorType"), "value");
 					fastener2 = new PrecastCoupler(temp);
 					fastener2.SetXMLValues(child);
-					if (temp >= Contracts.EAnchorType.ANCHORAGE_TSK2 && temp <= Contracts.EAnchorType.ANCHORAGE_UK3)
+					if (temp >= Contracts.EAnchorType.MITALOR2_T_150 && temp <= Contracts.EAnchorType.MITALOR2_L_100)
 					{
-						fastener2.AnchorType = (temp == Contracts.EAnchorType.ANCHORAGE_TSK3 || temp == Contracts.EAnchorType.ANCHORAGE_UK3) ? Contracts.EAnchorType.ANCHORAGE_TSK1 : Contracts.EAnchorType.ANCHORAGE_NORMAL;
-						common.Remark += string.Format("(*)MITALOR: {0}", temp);
+						fastener2.AnchorType = (temp == Contracts.EAnchorType.MITALOR2_L_150 || temp == Contracts.EAnchorType.MITALOR2_L_100) ? Contracts.EAnchorType.MITALOR3_L_100 : Contracts.EAnchorType.MITALOR3_T_100;
+						common.Remark += string.Format("(*)MITALOR: {0}", Contracts.EAnchorTypeNames.DeclaredName(temp));
 					}
 					if (fastener2.Thread == "M20")
 					{//不符合PDF中对 厚度<300 无斜拉的限制

@@ -794,7 +794,7 @@ namespace MITALOR.Project
 
             strBuilder.Append("<PrecastCoupler>");
 
-            strBuilder.Append(SellaVia.XML.ValueString("AnchorType", anchorType.ToString()));
+            strBuilder.Append(SellaVia.XML.ValueString("AnchorType", anchorType.DeclaredName()));
             strBuilder.Append(SellaVia.XML.ValueString("Thread", thread));
             strBuilder.Append(SellaVia.XML.ValueString("ScrewStrengthClass", screwstrengthclass));
             strBuilder.Append(SellaVia.XML.ValueString("Material", material));

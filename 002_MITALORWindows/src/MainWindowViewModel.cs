@@ -12,6 +12,7 @@ using MITALOR.Contracts;
 
 using SellaVia;
 using SellaVia.Common;
+using IViewController = MITALOR.Contracts.IViewController;
 using System.Reflection;
 using System.Threading;
 using System.Globalization;

@@ -35,6 +35,18 @@ namespace MITALOR.Contracts
         /// </summary>
         MINLb, MAXTHICK, MINReTDs, MIXEDMAT,
 
+        // Aliases: other names the code uses for the IDs above. An alias never gets a value of
+        // its own; it is always written as "Name = DeclaredMember" and is the same ID.
+        W41 = MINCOVER,                     // RibbonViewModel.cs
+        HEKTMin = MINTHICK,                 // ResultViewModel.cs
+        HEKCMin = INVALIC1,                 // ResultViewModel.cs
+        DEMUCMin = INVALIC2,                // ResultViewModel.cs
+        Geo_9 = MINLb,                      // ClientPageViewModel.cs
+        LbMin = MINLb,                      // ResultViewModel.cs
+        HEKTMax = MAXTHICK,                 // ResultViewModel.cs
+        MITALORReTDsMin = MINReTDs,         // ResultViewModel.cs
+        MITALORMixedMat = MIXEDMAT,         // ResultViewModel.cs
+
 
     }
 }

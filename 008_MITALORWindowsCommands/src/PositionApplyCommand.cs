@@ -9,6 +9,7 @@ using SellaVia.Data;
 
 using MITALOR.Contracts;
 using MITALOR.Services;
+using IViewController = MITALOR.Contracts.IViewController;
 
 namespace MITALOR.Windows.Commands
 {

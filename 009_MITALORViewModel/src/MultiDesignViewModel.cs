@@ -142,24 +142,25 @@ namespace MITALOR.ViewModel
                 CultureInfo ci = CultureInfo.InvariantCulture;
                 List<IGarsarixAnchor> AnchorsList = new List<IGarsarixAnchor>();
 
-                // Anchor type for each table comes from its position in tabs: the first table gets
-                // type 5, the next 6, and so on. Reordering or inserting tabs shifts every type.
-                int iAnchorTyp = 5;
+                // Anchor type for each table: tabTypes[i] belongs to tabs[i] (the anchor values are
+                // not consecutive, so they cannot be counted). Change both lists together.
+                EAnchorType[] tabTypes = { EAnchorType.TFIXX_GV, EAnchorType.BOLT_1988_GV, EAnchorType.BOLT_1988_FV, EAnchorType.PLATE_1980_GV, EAnchorType.PLATE_1980_FV }; // same order as tabs
+                int iAnchorTyp = 0;
 
                 foreach (string tab in tabs)
                 {
                     string strWhere = "";
-                    // Only the table whose counter equals HBS_EL gets the narrower M20-only filter
-                    // for steel types up to TFIX_St_L.
-                    if (iAnchorTyp == (int)EAnchorType.HBS_EL)
+                    // Only the T-FIXX GV table gets the narrower M20-only filter for the M20 couplers
+                    // (MITALOR2 150 group).
+                    if (tabTypes[iAnchorTyp] == EAnchorType.TFIXX_GV)
                     {
-                        if(steel <= EAnchorType.TFIX_St_L)
+                        if(steel >= EAnchorType.MITALOR2_T_150 && steel <= EAnchorType.MITALOR2_U_150)
                             strWhere = "select * from " + tab + " where M = \"M20\" ";
                         else
                             strWhere = "select * from " + tab + " where M = \"M16\" or M = \"M20\" "; 
                     }
                     else
-                        strWhere = steel <= EAnchorType.TFIX_St_L ? "select * from " + tab + " where M IN (\"M20\", \"M24\", \"M30\")" : "select * from " + tab + " where M = \"M16\" or M = \"M20\" ";
+                        strWhere = (steel >= EAnchorType.MITALOR2_T_150 && steel <= EAnchorType.MITALOR2_U_150) ? "select * from " + tab + " where M IN (\"M20\", \"M24\", \"M30\")" : "select * from " + tab + " where M = \"M16\" or M = \"M20\" ";
                     
                     // A null or empty table adds nothing, but the type counter still advances so
                     // later tables keep their types.
@@ -169,7 +170,7 @@ namespace MITALOR.ViewModel
                         foreach (DataRow item in results.Rows)
                         {
                             IGarsarixAnchor newAnchor = ApplicationServices.getService<IFactoryService>().createGarsarixAnchor();
-                            newAnchor.AnchorType = (EAnchorType)iAnchorTyp;
+                            newAnchor.AnchorType = tabTypes[iAnchorTyp];
                             newAnchor.Thread = (string)item["M"];
                             newAnchor.Length[SellaVia.Measurement.Linear.mm] = Convert.ToDouble(item["L"], ci);
                             newAnchor.Hef = Convert.ToDouble(item["hef"], ci);

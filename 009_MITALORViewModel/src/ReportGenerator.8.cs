@@ -51,7 +51,7 @@ namespace MITALOR.ViewModel
             IPrecastCoupler mitalorAnchor = (pos2report.Fastener1 is IPrecastCoupler) ? (IPrecastCoupler)pos2report.Fastener1 : (IPrecastCoupler)pos2report.Fastener2;
             // Stainless variants are chosen only when the coupler's anchor type name contains
             // "A4". Every other type gets the galvanized (MG/HDG) parts.
-            bool bA4 = mitalorAnchor.AnchorType.ToString().Contains("A4");
+            bool bA4 = mitalorAnchor.AnchorType.DeclaredName().Contains("A4");
             IGarsarixAnchor garsarixAnchor = null;
             if (pos2report.Fastener1 is IGarsarixAnchor)
                 garsarixAnchor = (IGarsarixAnchor)pos2report.Fastener1;

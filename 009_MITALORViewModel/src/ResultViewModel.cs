@@ -258,9 +258,9 @@ namespace MITALOR.ViewModel
 			// Materials count as mixed when one anchor type is A4 and the other is not. They also
 			// count as mixed when both anchors are A4 but a screw is not, or when neither anchor
 			// is A4 but a screw is. Only all-A4 or no-A4 combinations pass.
-			if(Position.Fastener1.AnchorType.ToString().Contains("A4"))
+			if(Position.Fastener1.AnchorType.DeclaredName().Contains("A4"))
 			{
-				if(!Position.Fastener2.AnchorType.ToString().Contains("A4"))
+				if(!Position.Fastener2.AnchorType.DeclaredName().Contains("A4"))
 					mixedStainlessSteel = true;
 				else
 				{
@@ -271,7 +271,7 @@ namespace MITALOR.ViewModel
 			}
 			else
 			{
-				if(Position.Fastener2.AnchorType.ToString().Contains("A4"))
+				if(Position.Fastener2.AnchorType.DeclaredName().Contains("A4"))
 					mixedStainlessSteel = true;
 				else
 				{

@@ -7,6 +7,8 @@ using MITALOR.Windows.Commands;
 using MITALOR.Contracts;
 using MITALOR.Services;
 using System.Globalization;
+using IService = MITALOR.Contracts.IService;
+using IViewController = MITALOR.Contracts.IViewController;
 namespace MITALOR.ViewModel
 {
   /// <summary>

@@ -239,10 +239,10 @@ namespace MITALOR.Calculation
             {
                 var NRks = anchor.NRks;
                 var gammaMs = anchor.gammaN_Ms;
-                // For handling anchors under pure tension (no shear at all), the characteristic
+                // For the MITALOR3 HDG couplers under pure tension (no shear at all), the characteristic
                 // resistance is replaced by a fixed value per thread: M20 uses 69.9, every other
                 // thread uses 62.6. This needs RSVedMax, which the constructor sets.
-                if (results.RSVedMax == 0 && (anchor.AnchorType == EAnchorType.HandlingF || anchor.AnchorType == EAnchorType.HandlingInsert))
+                if (results.RSVedMax == 0 && (anchor.AnchorType == EAnchorType.MITALOR3_T_100 || anchor.AnchorType == EAnchorType.MITALOR3_L_100))
                     NRks = anchor.Thread == "M20" ? 69.9 : 62.6;
                 var beta = dNed / (NRks / gammaMs);
 
@@ -284,7 +284,7 @@ namespace MITALOR.Calculation
             try
             {
                 var k12 = precastElement.IsCracked ? 7.5 : 10.5;
-                var pressure = (anchor.AnchorType == EAnchorType.ResistingU || anchor.AnchorType == EAnchorType.CoupleDevice || anchor.AnchorType == EAnchorType.ResistingL) ? 600 : 400;
+                var pressure = (anchor.AnchorType == EAnchorType.MITALOR2_L_150 || anchor.AnchorType == EAnchorType.MITALOR2_U_150 || anchor.AnchorType == EAnchorType.MITALOR2_T_150) ? 600 : 400;
                 var NRkp = k12 * pressure * fckcyl / 1000;
                 var gammaMp = anchor.gammaN_Mc;
                 var Beta = dNed / (NRkp / gammaMp);
@@ -1276,16 +1276,16 @@ namespace MITALOR.Calculation
                 beta = Ved / (Vrks1 / gammaMss);
 
                 // The check counts only for certain combinations of anchor type and edge or case.
-                // CoupleDevice appears in both lists, but only the first list can match it.
+                // List 1 = T couplers (shear Vx, edges C1/C3), list 2 = L couplers (Vz, edges C2/C4); the U coupler is in both, but only the first list can match it.
                 var bUnconCondition = false;
-                if (mitalorAnchor.AnchorType == EAnchorType.HandlingF || mitalorAnchor.AnchorType == EAnchorType.CoupleDevice || mitalorAnchor.AnchorType == EAnchorType.ResistingL ||
-                    mitalorAnchor.AnchorType == EAnchorType.LinerE)
+                if (mitalorAnchor.AnchorType == EAnchorType.MITALOR3_T_100 || mitalorAnchor.AnchorType == EAnchorType.MITALOR2_U_150 || mitalorAnchor.AnchorType == EAnchorType.MITALOR2_T_150 ||
+                    mitalorAnchor.AnchorType == EAnchorType.MITALOR3_T_100_A4)
                 {
                     if (wallcase == 2 || (wallcase == 1 && (rightEdgeC1 || leftEdgeC3))) bUnconCondition = true;
                 }
 
-                else if (mitalorAnchor.AnchorType == EAnchorType.HandlingInsert || mitalorAnchor.AnchorType == EAnchorType.ResistingU || mitalorAnchor.AnchorType == EAnchorType.CoupleDevice ||
-                    mitalorAnchor.AnchorType == EAnchorType.LinerU)
+                else if (mitalorAnchor.AnchorType == EAnchorType.MITALOR3_L_100 || mitalorAnchor.AnchorType == EAnchorType.MITALOR2_L_150 || mitalorAnchor.AnchorType == EAnchorType.MITALOR2_U_150 ||
+                    mitalorAnchor.AnchorType == EAnchorType.MITALOR3_L_100_A4)
                 {
                     if (topEdgeC4 || bottomEdgeC2) bUnconCondition = true;
                 }
