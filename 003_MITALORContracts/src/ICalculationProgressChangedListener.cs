@@ -1,6 +1,6 @@
 namespace MITALOR.Contracts
 {
-    public interface ICalculationProgressChangedListener
+    public interface ICalculationProgressChangedListener : ICalculationServiceListener
     {
         /// <summary>
         /// Reports progress with the standard ProgressChangedEventArgs, so the percentage lies in

@@ -53,8 +53,8 @@ namespace MITALOR.Windows.Commands
 
             switch (e.PropertyName)
             {
-                case "PositionName":
-                case "Position":
+                case "Name":
+                case "IModel":
                     if (CanExecuteChanged != null)
                         CanExecuteChanged(this, EventArgs.Empty);
                     break;

@@ -13,7 +13,7 @@ namespace MITALOR.Calculation
     /// Relays run start, progress, completion and clearing from the calculation core to registered
     /// listeners, and clears results when the shown item changes.
     /// </summary>
-    class CalculationService : Contracts.ICalculationService
+    class CalculationService : Contracts.ICalculationService, ICalculationCalculatedListener, ICalculationStartedListener, ICalculationClearedListener, ICalculationProgressChangedListener
     {
         #region Klassenmember
         private List<ICalculationServiceListener> CalculationServiceListenerList = new List<ICalculationServiceListener>();
@@ -284,8 +284,8 @@ namespace MITALOR.Calculation
             var property = e.PropertyName;
             // Collapses prefixed result property names to "Results" so the switch below returns
             // without clearing.
-            if (property.Length > 12 && property.Substring(0, 12) == "ResultsGARSARIX.") property = "Results";
-            if (property.Length > 11 && property.Substring(0, 11) == "ResultsMITALOR.") property = "Results";
+            if (property.StartsWith("ResultsGARSARIX.")) property = "Results";
+            if (property.StartsWith("ResultsMITALOR.")) property = "Results";
             // All "FOCUSED_" names become one key; it matches no case, so a focus change clears
             // the results.
             if (property.Length > 8 && property.Substring(0, 8) == "FOCUSED_") property = "FOCUSED";

@@ -6,23 +6,23 @@ using SellaVia.Data;
 using SellaVia.Measurement;
 using Xunit;
 
-// The services, the settings and the document tree are static: the tests run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace MITALOR.Tests
 {
     public class ProjectTests
     {
         public ProjectTests()
         {
-            ApplicationServices.Destroy();
+            Session.NewProject();
+            // a selection in the tree starts no calculation while the controller is off (the
+            // calculation needs the running application)
+            ViewController.Enabled = false;
         }
 
-        private static IViewController ViewController => ApplicationServices.getService<IViewController>();
+        private static IViewController ViewController => Session.ViewController;
 
-        private static IDataElementService Elements => ApplicationServices.getService<IDataElementService>();
+        private static IDataElementService Elements => Session.Elements;
 
-        private static IPosition Model => (IPosition)ViewController.Model;
+        private static IPosition Model => Session.Model;
 
         /// <summary>
         /// Saves the project and opens it again as MainWindowViewModel.LoadFile does.
@@ -38,7 +38,6 @@ namespace MITALOR.Tests
             ViewController.Model = null;
             Elements.Root.Load(file);
             IPosition opened = Model;
-            ViewController.Enabled = true;
             File.Delete(file);
             return opened;
         }
