@@ -18,7 +18,7 @@ namespace MITALOR.ViewModel
   using MITALOR.ViewModel.Resources;
 
   //========================================================================
-  public class ClientPageViewModel : ViewModelBase, IView
+  public class ClientPageViewModel : ViewModelBase, IView, ICalculationStartedListener, ICalculationCalculatedListener, ICalculationClearedListener
   {
     //---- Attributen -------------------------------------------------------
     Visibility waitingVisibility= Visibility.Hidden;
@@ -80,6 +80,7 @@ namespace MITALOR.ViewModel
     public ClientPageViewModel() // Constructor
     {
       if (ViewController != null) ViewController.Attach( this );
+      if (CalculationService != null) CalculationService.attach( this );
     }
     public void OnStarted( object sender, EventArgs e )
     {
@@ -112,8 +113,8 @@ namespace MITALOR.ViewModel
           {
             double E_1= 0;
             double E_2= 0;
-            // E_1 and E_2 are passed by ref and are not used afterwards.
-            double minLb= Position.SupReTAnchorageLength( ref E_1, ref E_2 );
+            // E_1 and E_2 are passed out and are not used afterwards.
+            double minLb= Position.SupReTAnchorageLength( out E_1, out E_2 );
             // The warning is raised when the anchorage length is below four times ReT_Ds. For
             // example, ReT_Ds = 12 gives a limit of 48, and minLb = 40 adds the message.
             if (minLb < Position.PrecastEL1.SupReT.ReT_Ds*4.0)
@@ -134,7 +135,7 @@ namespace MITALOR.ViewModel
           {
             double E_1= 0;
             double E_2= 0;
-            double minLb= Position.SupReTAnchorageLength( ref E_1, ref E_2 );
+            double minLb= Position.SupReTAnchorageLength( out E_1, out E_2 );
             if (minLb < Position.PrecastEL2.SupReT.ReT_Ds*4.0)
               Position.ResultsGARSARIX.AddMsg( EValidationMessageType.Norm, EValidationMessageID.Geo_9, GeneralResource.MsgMinLb );
           }

@@ -33,6 +33,11 @@ namespace MITALOR.ViewModel
     /// This is evaluated on each read, and this class raises no change notification for it.
     /// </summary>
     public bool CalcEnabled => CommandProvider.cmdCalculation.CanExecute( EventArgs.Empty );
+    /// <summary>
+    /// Model and application case whose changes the pane announces under these names.
+    /// </summary>
+    public IModel IModel => ViewController?.Model;
+    public int ApplicationCase => Position?.ApplicationCase ?? 0;
 
     //-- Public -------------------------------------------------------------
     public void ModelPropertyChanged( object sender, PropertyChangedEventArgs e )

@@ -87,7 +87,7 @@ namespace MITALOR.ViewModel
                 #region 6.2.3.1 Steel failure
                 WriteFLine(GeneralResource.RSProofTitle623);
                 row = new List<string>() { String.Format("N{0}", Subscript("Rd,s", "", false)),
-                                            String.Format("= N{0} / {1}", Subscript("Rk,s", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms", "", false))};
+                                            String.Format("= N{0} / {1}", Subscript("Rk,s", "", false), SymbolCodes.gamma + Subscript("Ms", "", false))};
 
                 row.Add(string.Format("= {0} / {1}", results.VSTF.NRks.ToString("0.00", invC), results.VSTF.GammaMs.ToString("0.00", invC)));
                 row.Add(string.Format("= {0} kN", (results.VSTF.NRks / results.VSTF.GammaMs).ToString("0.00", invC)));
@@ -101,7 +101,7 @@ namespace MITALOR.ViewModel
                 WriteFLine(GeneralResource.RSProofTitle624);
                 row = new List<string>() { String.Format("N{0}", Subscript("Rd,p", "", false)),
                                             String.Format("= N{0} * {2} / {1}", Subscript("Rk,p", "", false),
-                                            SellaVia.SymbolCodes.gamma + Subscript("Mc", "", false), SellaVia.SymbolCodes.psi + Subscript("c", "", false)) };
+                                            SymbolCodes.gamma + Subscript("Mc", "", false), SymbolCodes.psi + Subscript("c", "", false)) };
 
                 row.Add(string.Format("= {0} * {2} / {1}", results.VPOF.NRkp.ToString("0.00", invC),
                                                             results.VPOF.GammaMp.ToString("0.00", invC), results.VPOF.Psi_c.ToString("0.00", invC)));
@@ -120,9 +120,9 @@ namespace MITALOR.ViewModel
                 //Concrete cone failure
                 row = new List<string>() { String.Format("N{0}", Subscript("Rd,c", "", false)),
                                             String.Format("= N°{0} * A{1} / A°{1} * {2} * {3} * {4} / {5}",
-                    Subscript("Rk,c", "", false), Subscript("c,N", "", false), SellaVia.SymbolCodes.psi + Subscript("s,N", "", false),
-                    SellaVia.SymbolCodes.psi + Subscript("re,N", "", false), SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false),
-                    SellaVia.SymbolCodes.gamma + Subscript("Mc", "", false)),
+                    Subscript("Rk,c", "", false), Subscript("c,N", "", false), SymbolCodes.psi + Subscript("s,N", "", false),
+                    SymbolCodes.psi + Subscript("re,N", "", false), SymbolCodes.psi + Subscript("ec,N", "", false),
+                    SymbolCodes.gamma + Subscript("Mc", "", false)),
                                             ""};
                 row.Add(string.Format("= {0} kN", (results.VCCF.NRkc / results.VCCF.GammaMc).ToString("0.00", invC)));
                 StSv.Add(row);
@@ -163,7 +163,7 @@ namespace MITALOR.ViewModel
                 if (results.VCCF.Cmin >= results.VCCF.C_crN)
                 {
 
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,N", "", false)),
                                             String.Format("= min [1.0; 0.7 + 0.3 * c / c{0}]", Subscript("cr,N", "", false))};
                     row.Add(string.Format("= 1.0 (c &gt; c{0}={1})", Subscript("cr,N", "", false), results.VCCF.C_crN.ToString("0.0", invC)));
                     row.Add(string.Format("= {0}", results.VCCF.Psi_sn.ToString("0.00", invC)));
@@ -171,7 +171,7 @@ namespace MITALOR.ViewModel
                 }
                 else
                 {
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,N", "", false)),
                                             String.Format("= min [1.0; 0.7 + 0.3 * c / c{0}]", Subscript("cr,N", "", false))};
                     row.Add(string.Format("= min [1.0; 0.7 + 0.3 * {0} / {1}]", results.VCCF.Cmin.ToString("0.0", invC), results.VCCF.C_crN.ToString("0.0", invC)));
                     row.Add(string.Format("= {0}", results.VCCF.Psi_sn.ToString("0.00", invC)));
@@ -186,7 +186,7 @@ namespace MITALOR.ViewModel
                 {
                     row = new List<string>()
                     {
-                        String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                        String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                         "= 1.0 (" + MenuResource.WideReinforcement + ")",
                         ""
                     };
@@ -197,7 +197,7 @@ namespace MITALOR.ViewModel
                 {
                     if (results.VSPF.Hef >= 100)
                     {
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("re,N", "", false)),
                         "= 1.0 (h" + Subscript("ef", "", false) + " &gt; 100.0)" ,
                         ""};
                         row.Add(string.Format("= {0}", results.VCCF.Psi_ren.ToString("0.00", invC)));
@@ -205,7 +205,7 @@ namespace MITALOR.ViewModel
                     }
                     else
                     {
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("re,N", "", false)),
                         "= min [1.0; 0.5 + h" + Subscript("ef", "", false) + " / 200.0]" };
                         row.Add(string.Format("= min [1.0; 0.5 + {0} / 200.0]", GARSARIXAnchor.Hef.ToString("0.0", invC)));
                         row.Add(string.Format("= {0}", results.VCCF.Psi_ren.ToString("0.00", invC)));
@@ -213,7 +213,7 @@ namespace MITALOR.ViewModel
                     }
                 }
 
-                row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false)),
+                row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("ec,N", "", false)),
                                             String.Format("= min [1.0; 1.0 / (1.0 + 2.0 * e{0} / s{1})]", Subscript("N", "", false), Subscript("cr,N", "", false))};
                 row.Add(string.Format("= min [1.0; 1.0 / (1.0 + 2.0 * {0} / {1})]", results.VCCF.EcN.ToString("0.0", invC), results.VCCF.S_crN.ToString("0.0", invC)));
                 row.Add(string.Format("= {0}", results.VCCF.Psi_ecn.ToString("0.00", invC)));
@@ -243,7 +243,7 @@ namespace MITALOR.ViewModel
                     WriteFLine(GeneralResource.RSRequiredAsSplitting);
                     List<string> row2 = new List<string>() { String.Format("A{0}", Subscript("s", "", false)),
                                             String.Format("= 0.5 * ΣN{0} / (f{1} / {2})", Subscript("Ed", "", false), Subscript("yk", "", false),
-                                            SellaVia.SymbolCodes.gamma + Subscript("Ms,re", "", false))};
+                                            SymbolCodes.gamma + Subscript("Ms,re", "", false))};
 
                     // RSNedMax is multiplied by 1000 before the area is formed, so the load enters
                     // in the smaller force unit. For example, 20 kN gives 0.5 * 20000 / (500 /
@@ -279,9 +279,9 @@ namespace MITALOR.ViewModel
                 {
                     row = new List<string>() { String.Format("N{0}", Subscript("Rd,sp", "", false)),
                                             String.Format("= N°{0} * A{1} / A°{1} * {2} * {3} * {4} * {5}/ {6}",
-                                            Subscript("Rk", "", false), Subscript("c,N", "", false), SellaVia.SymbolCodes.psi + Subscript("s,N", "", false),
-                                            SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false), SellaVia.SymbolCodes.psi + Subscript("re,N", "", false),
-                                            SellaVia.SymbolCodes.psi + Subscript("h,sp", "", false), SellaVia.SymbolCodes.gamma + Subscript("Msp", "", false)),
+                                            Subscript("Rk", "", false), Subscript("c,N", "", false), SymbolCodes.psi + Subscript("s,N", "", false),
+                                            SymbolCodes.psi + Subscript("ec,N", "", false), SymbolCodes.psi + Subscript("re,N", "", false),
+                                            SymbolCodes.psi + Subscript("h,sp", "", false), SymbolCodes.gamma + Subscript("Msp", "", false)),
                                             ""};
                     row.Add(string.Format("= {0} kN",
                         (results.VSPF.NRksp / results.VSPF.GammaMsp).ToString("0.00", invC)));
@@ -334,7 +334,7 @@ namespace MITALOR.ViewModel
                     Cmin_temp = DistanceToLeftGiven ? Math.Min(c2, Cmin_temp) : Cmin_temp;
                     Cmin_temp = DistanceToRightGiven ? Math.Min(c11, Cmin_temp) : Cmin_temp;
                     Cmin_temp = DistanceToTopGiven ? Math.Min(c12, Cmin_temp) : Cmin_temp;
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,N", "", false)),
                                             String.Format("= min [1.0; 0.7 + 0.3 * c / c{0}]", Subscript("cr,sp", "", false))};
                     row.Add(string.Format("= min [1.0; 0.7 + 0.3 * {0} / {1}]",
                         Cmin_temp.ToString("0.00", invC), results.VSPF.C_crsp.ToString("0.00", invC)));
@@ -344,7 +344,7 @@ namespace MITALOR.ViewModel
                     // The eccentricity is printed as zero in the filled-in column, while the
                     // result column shows the stored factor.
                     var NEdsp = 0.0;
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("ec,N", "", false)),
                                             String.Format("= min [1.0; 1.0 / (1.0 + 2.0 * e{0} / s{1})]",
                                             Subscript("N", "", false), Subscript("cr,sp", "", false))};
 
@@ -355,7 +355,7 @@ namespace MITALOR.ViewModel
 
                     if (precastElement.Reinforcement == 0)
                     {
-                        row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                        row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                         "= 1.0 (" + MenuResource.WideReinforcement + ")" ,
                         ""};
                         row.Add(string.Format("= {0}", results.VSPF.Psi_ren.ToString("0.00", invC)));
@@ -365,7 +365,7 @@ namespace MITALOR.ViewModel
                     {
                         if (results.VSPF.Hef >= 100)
                         {
-                            row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                            row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                             "= 1.0 (h" + Subscript("ef", "", false) + " &gt; 100.0)" ,
                             ""};
                             row.Add(string.Format("= {0}", results.VSPF.Psi_ren.ToString("0.00", invC)));
@@ -373,7 +373,7 @@ namespace MITALOR.ViewModel
                         }
                         else
                         {
-                            row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                            row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                             "= min [1.0; 0.5 + h"+Subscript("ef","",false)+" / 200.0]" };
                             row.Add(string.Format("= min [1.0; 0.5 + {0} / 200.0]",
                                 GARSARIXAnchor.Hef.ToString("0.0", invC)));
@@ -398,7 +398,7 @@ namespace MITALOR.ViewModel
                     else
                         Tmptmp = "∞";
                     string h = Tmptmp;
-                    row = new List<string>(){String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("h,sp", "", false)),String.Format("= min [(h / h{0}){1};  (2.0 * h{2} / h{0}){1}]",
+                    row = new List<string>(){String.Format("{0}",SymbolCodes.psi + Subscript("h,sp", "", false)),String.Format("= min [(h / h{0}){1};  (2.0 * h{2} / h{0}){1}]",
                                             Subscript("min", "", false), Superscript("2/3", "", false), Subscript("ef", "", false))};
 
                     row.Add(string.Format("= min [({0} / {1}){2}; (2.0 * {3} / {1}){2}]",
@@ -573,9 +573,9 @@ namespace MITALOR.ViewModel
 
                         row = new List<string>() { String.Format("N{0}", Subscript("Rd,cb", "", false)),
                                         String.Format("= N°{0} * A{1} / A°{1} * {2} * {3} * {4} * {5}/ {6}",Subscript("Rk,cb", "", false), Subscript("c,Nb", "", false),
-                                        SellaVia.SymbolCodes.psi + Subscript("s,Nb", "", false), SellaVia.SymbolCodes.psi + Subscript("g,Nb", "", false),
-                                        SellaVia.SymbolCodes.psi + Subscript("ec,Nb", "", false), SellaVia.SymbolCodes.psi + Subscript("ucr,N", "", false),
-                                        SellaVia.SymbolCodes.gamma + Subscript("Mcb", "", false)), ""};
+                                        SymbolCodes.psi + Subscript("s,Nb", "", false), SymbolCodes.psi + Subscript("g,Nb", "", false),
+                                        SymbolCodes.psi + Subscript("ec,Nb", "", false), SymbolCodes.psi + Subscript("ucr,N", "", false),
+                                        SymbolCodes.gamma + Subscript("Mcb", "", false)), ""};
                         row.Add(string.Format("= {0} kN", (results.VBOF.NRkcb[i] / results.VBOF.GammaMc).ToString("0.00", invC)));
                         StSv.Add(row);
 
@@ -602,7 +602,7 @@ namespace MITALOR.ViewModel
                         var otherside1 = i != 0 ? i : 4;
                         var otherside2 = i != 3 ? i + 2 : 1;
                         var oppside = i + 3 <= 4 ? i + 3 : i - 1;
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,Nb", "", false))};
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,Nb", "", false))};
                         row.Add(string.Format("= min [1.0; 0.7 + 0.3 * min [c{0}, c{1}, c{2}] / c{3}]", otherside1, otherside2, oppside, i + 1));
                         row.Add(string.Format("= min [1.0; 0.7 + 0.3 * {0} / {1}]",
                             Math.Min(cList[i], Math.Min(cList[otherside1 - 1], cList[otherside2 - 1])).ToString("0.0", invC),
@@ -610,7 +610,7 @@ namespace MITALOR.ViewModel
                         row.Add(string.Format("= {0}", results.VBOF.Psi_snb[i].ToString("0.00", invC)));
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("g,Nb", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("g,Nb", "", false)),
                                         String.Format("= min [1.0; n{0} + (1 - n{0}) * s1 /(4 * c{1})]", Superscript("0.5", "", false), i + 1),""};
                         row.Add(string.Format("= {0}", results.VBOF.Psi_gnb[i].ToString("0.00", invC)));
                         StSv.Add(row);
@@ -618,7 +618,7 @@ namespace MITALOR.ViewModel
                         // The eccentricity is printed as zero; the result column shows the stored
                         // factor.
                         double NEdcb = 0;
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("ec,Nb", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("ec,Nb", "", false)),
                                         String.Format("= 1 / (1 + 2 * e{0} / (4 * c{1}))", Subscript("N", "", false), i + 1)};
                         row.Add(string.Format("= 1 / (1 + 2 * {0} / (4 * {1}))", NEdcb.ToString("0.0", invC), cList[i].ToString("0.0", invC)));
                         row.Add(string.Format("= {0}", results.VBOF.Psi_ecnb[i].ToString("0.00", invC)));
@@ -627,7 +627,7 @@ namespace MITALOR.ViewModel
                         string CrackTxt = MenuResource.UncrackedConcrete;
                         if (precastElement.IsCracked)
                             CrackTxt = MenuResource.CrackedConcrete;
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("ucr,N", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("ucr,N", "", false)),
                                         "(" + CrackTxt + ")" ,"" , String.Format("= {0}", results.VBOF.Psi_ucrn[i].ToString("0.00", invC))};
                         StSv.Add(row);
 
@@ -646,7 +646,7 @@ namespace MITALOR.ViewModel
                     WriteFLine(GeneralResource.RSProofTitle628);
 
                     row = new List<string>() { String.Format("N{0}", Subscript("Rd,re", "", false)),
-                                                String.Format("= N{0} / {1}", Subscript("Rk,re", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms,re", "", false))};
+                                                String.Format("= N{0} / {1}", Subscript("Rk,re", "", false), SymbolCodes.gamma + Subscript("Ms,re", "", false))};
                     row.Add(string.Format("= {0} / {1}", results.VRTSF.NRkre.ToString("0.00", invC), results.VRTSF.GammaMsre.ToString("0.00", invC)));
                     row.Add(string.Format("= {0} kN", (results.VRTSF.NRkre / results.VRTSF.GammaMsre).ToString("0.00", invC)));
                     StSv.Add(row);
@@ -669,7 +669,7 @@ namespace MITALOR.ViewModel
 
                     row = new List<string>() { String.Format("N{0}", Subscript("Rd,a", "", false)),
                                             String.Format("= n * (l{0} * π * d{1} * f{2} / {3})",Subscript("1", "", false), Subscript("s", "", false),
-                                            Subscript("bd", "", false), SellaVia.SymbolCodes.aplha)};
+                                            Subscript("bd", "", false), SymbolCodes.aplha)};
                     // The bond divisor α is printed as the fixed text 0.7, not read from the
                     // results, while the product comes from NRda.
                     row.Add(string.Format("= {0} * ({1} * π * {2} * {3} / {4})", results.VRTAF.LegNum.ToString("0", invC),
@@ -702,7 +702,7 @@ namespace MITALOR.ViewModel
                     Lbqmin1 = Math.Max(Lbqmin1, 0.3 * results.VRTAF.Alpha * results.VRTAF.Lbrqd);
 
                     row = new List<string>() { String.Format("l{0}", Subscript("bd", "", false)),
-                                            String.Format("= max [{0}{1} * l{2}; l{3}]", SellaVia.SymbolCodes.aplha, Subscript("1", "", false), Subscript("b,rqd", "", false), Subscript("b,min", "", false)),
+                                            String.Format("= max [{0}{1} * l{2}; l{3}]", SymbolCodes.aplha, Subscript("1", "", false), Subscript("b,rqd", "", false), Subscript("b,min", "", false)),
                                             String.Format("= max [{0} * {1}; {2}]", results.VRTAF.Alpha.ToString("0.0", invC), results.VRTAF.Lbrqd.ToString("0.0", invC), Lbqmin1.ToString("0.0", invC))};
                     // When the results mark the length as too long, the value is wrapped in a red
                     // Span, so the table text must be flow-document markup. For the same reason
@@ -713,7 +713,7 @@ namespace MITALOR.ViewModel
                     StSv.Add(row);
 
                     row = new List<string>() { String.Format("l{0}", Subscript("b,min", "", false)),
-                                            String.Format("= max [0.3 * {0}{1} * l{2}; 10 * d{3}; 100.0]", SellaVia.SymbolCodes.aplha,
+                                            String.Format("= max [0.3 * {0}{1} * l{2}; 10 * d{3}; 100.0]", SymbolCodes.aplha,
                                             Subscript("1", "", false), Subscript("b,rqd", "", false), Subscript("s", "", false)),
                                             String.Format("= max [0.3 * {0} * {1}; 10.0 * {2}; 100.0]", results.VRTAF.Alpha.ToString("0.0", invC),
                                             results.VRTAF.Lbrqd.ToString("0.0", invC), results.VRTAF.Ds.ToString("0.0", invC))};
@@ -761,7 +761,7 @@ namespace MITALOR.ViewModel
                 WriteFLine(GeneralResource.RSProofTitle6331);
 
                 row = new List<string>() { String.Format("V{0}", Subscript("Rd,s", "", false)),
-                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms", "", false))};
+                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SymbolCodes.gamma + Subscript("Ms", "", false))};
 
                 row.Add(string.Format("= {0} / {1}",
                                                     results.VSSF.VRks_nolever.ToString("0.00", invC),
@@ -778,7 +778,7 @@ namespace MITALOR.ViewModel
                 if (results.VSSF.VRks <= 0.0)
                 {
                     row = new List<string>() { String.Format("V{0}", Subscript("Rd,s", "", false)),
-                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms", "", false))};
+                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SymbolCodes.gamma + Subscript("Ms", "", false))};
 
                     row.Add(string.Format("= {0} / {1}",
                                                         "0.00",
@@ -786,7 +786,7 @@ namespace MITALOR.ViewModel
                     row.Add("= 0.00 kN");
                     StSv.Add(row);
                     row = new List<string>() { String.Format("V{0}", Subscript("Rk,s", "", false)),
-                   String.Format("= {0} * M°{1} * (1 - N{2} / N{3}) / l", SellaVia.SymbolCodes.aplha +Subscript("M","",false) , Subscript("Rk,s", "", false),
+                   String.Format("= {0} * M°{1} * (1 - N{2} / N{3}) / l", SymbolCodes.aplha +Subscript("M","",false) , Subscript("Rk,s", "", false),
                                     Subscript("Ed", "", false), Subscript("Rd,s", "", false))};
 
                     row.Add(string.Format("= {0} * {1} * (1 - {2} / {3}) / {4}", results.VSSF.AlphaM.ToString("0.0", invC),
@@ -800,7 +800,7 @@ namespace MITALOR.ViewModel
                 else
                 {
                     row = new List<string>() { String.Format("V{0}", Subscript("Rd,s", "", false)),
-                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms", "", false))};
+                                            String.Format("= V{0} / {1}", Subscript("Rk,s", "", false), SymbolCodes.gamma + Subscript("Ms", "", false))};
 
                     row.Add(string.Format("= {0} / {1}",
                                                         results.VSSF.VRks.ToString("0.00", invC),
@@ -809,7 +809,7 @@ namespace MITALOR.ViewModel
                     StSv.Add(row);
 
                     row = new List<string>() { String.Format("V{0}", Subscript("Rk,s", "", false)),
-                    String.Format("= {0} * M°{1} * (1 - N{2} / N{3}) / l{4}", SellaVia.SymbolCodes.aplha +Subscript("M","",false) , Subscript("Rk,s", "", false),
+                    String.Format("= {0} * M°{1} * (1 - N{2} / N{3}) / l{4}", SymbolCodes.aplha +Subscript("M","",false) , Subscript("Rk,s", "", false),
                                     Subscript("Ed", "", false), Subscript("Rd,s", "", false), Subscript("a", "", false))};
 
                     row.Add(string.Format("= {0} * {1} * (1 - {2} / {3}) / {4}", results.VSSF.AlphaM.ToString("0.0", invC),
@@ -943,16 +943,16 @@ namespace MITALOR.ViewModel
 
                         row = new List<string>() { String.Format("V{0}", Subscript("Rd,c", "", false)),
                                         String.Format("= V°{0} * A{1} / A°{1} * {2} * {3} * {4} * {5} * {6} / {7}",Subscript("Rk,c", "", false),
-                                        Subscript("c,V", "", false), SellaVia.SymbolCodes.psi + Subscript("s,V", "", false),
-                                        SellaVia.SymbolCodes.psi + Subscript("h,V", "", false), SellaVia.SymbolCodes.psi + Subscript("ec,V", "", false),
-                                        SellaVia.SymbolCodes.psi + Subscript(SellaVia.SymbolCodes.aplha + ",V", "", true),
-                                        SellaVia.SymbolCodes.psi + Subscript("re,V", "", false), SellaVia.SymbolCodes.gamma + Subscript("Mc", "", false)), ""};
+                                        Subscript("c,V", "", false), SymbolCodes.psi + Subscript("s,V", "", false),
+                                        SymbolCodes.psi + Subscript("h,V", "", false), SymbolCodes.psi + Subscript("ec,V", "", false),
+                                        SymbolCodes.psi + Subscript(SymbolCodes.aplha + ",V", "", true),
+                                        SymbolCodes.psi + Subscript("re,V", "", false), SymbolCodes.gamma + Subscript("Mc", "", false)), ""};
                         row.Add(string.Format("= {0} kN", (results.VCEF.VRkc[cat5] / results.VCEF.GammaMce).ToString("0.00", invC)));
                         StSv.Add(row);
 
                         row = new List<string>() { String.Format("V°{0}", Subscript("Rk,c", "", false)),
-                                        String.Format("= 1.6 * d{0}ᵅ * l{2}ᵝ * f{4}{5} * {6}{7}", Subscript("nom", "", false), Superscript(SellaVia.SymbolCodes.aplha, "", true), Subscript("f", "", false),
-                                        Superscript(SellaVia.SymbolCodes.beta, "", true), Subscript("ck,cube", "", false), Superscript("0.5", "", false), cusd, Superscript("1.5", "", false))};
+                                        String.Format("= 1.6 * d{0}ᵅ * l{2}ᵝ * f{4}{5} * {6}{7}", Subscript("nom", "", false), Superscript(SymbolCodes.aplha, "", true), Subscript("f", "", false),
+                                        Superscript(SymbolCodes.beta, "", true), Subscript("ck,cube", "", false), Superscript("0.5", "", false), cusd, Superscript("1.5", "", false))};
 
                         // fck_cube is inserted with its default formatting, while the other values
                         // use fixed decimals.
@@ -965,7 +965,7 @@ namespace MITALOR.ViewModel
                         row.Add(string.Format("= {0} kN", results.VCEF.VRkc0[cat5].ToString("0.00", invC)));
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.aplha),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.aplha),
                                         String.Format("= 0.1 * (l{0} / {1}){2}", Subscript("f", "", false), cusd, Superscript("0.5", "", false))};
 
                         row.Add(string.Format("= 0.1 * ({0} / {1}){2}", results.VCEF.Lf.ToString("0.0", invC), results.VCEF.C_1[cat5].ToString("0.0", invC),
@@ -973,7 +973,7 @@ namespace MITALOR.ViewModel
                         row.Add($"= {results.VCEF.Alpha_v[cat5].ToString("0.000", invC)}");
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.beta),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.beta),
                                         String.Format("= 0.1 * (d{0} / {1}){2}", Subscript("nom", "", false), cusd, Superscript("0.2", "", false))};
 
                         row.Add(string.Format("= 0.1 * ({0} / {1}){2}", results.VCEF.Dnom.ToString("0.0", invC), results.VCEF.C_1[cat5].ToString("0.0", invC),
@@ -991,27 +991,27 @@ namespace MITALOR.ViewModel
 
                         if (results.VCEF.C2[cat5] < 0)
                             c2f = "";
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,V", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,V", "", false)),
                                         String.Format("= min [1.0; 0.7 + 0.3 * c{0} / (1.5 * {1})]", Subscript("2", "", false), cusd)};
                         row.Add(c2f);
                         row.Add(string.Format("= {0}", results.VCEF.Psi_sv[cat5].ToString("0.00", invC)));
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("h,V", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("h,V", "", false)),
                                         String.Format("= max [1.0; (1.5 * {0} / h){1}]", cusd, Superscript("0.5", "", false))};
                         row.Add(string.Format("= max [1.0; (1.5 * {0} / {1}){2}]", results.VCEF.C_1[cat5].ToString("0.0", invC),
                                                 results.VCEF.Hc[cat5].ToString("0.0", invC), Superscript("0.5", "", false)));
                         row.Add(string.Format("= {0}", results.VCEF.Psi_hv[cat5].ToString("0.00", invC)));
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("ec,V", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("ec,V", "", false)),
                                         String.Format("= min [1.0; (1 / (1 + 2 * e{0} / (3 * {1}))]", Subscript("v", "", false), cusd)};
                         row.Add(string.Format("= min [1.0; (1 / (1 + 2 * {0} / (3 * {1}))]", results.VCEF.EcV[cat5].ToString("0.0", invC), results.VCEF.C_1[cat5].ToString("0.0", invC)));
                         row.Add(string.Format("= {0}", results.VCEF.Psi_ecv[cat5].ToString("0.00", invC)));
                         StSv.Add(row);
 
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript(SellaVia.SymbolCodes.aplha + ",V", "", true)),
-                                        String.Format("= max [1.0; (1 / (cos{0}{1}{2} + 0.4 * sin{0}{1}{2})){3}]", SellaVia.SymbolCodes.aplha, Subscript("V", "", false), Superscript("2", "", false), Superscript("0.5", "", false)),
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript(SymbolCodes.aplha + ",V", "", true)),
+                                        String.Format("= max [1.0; (1 / (cos{0}{1}{2} + 0.4 * sin{0}{1}{2})){3}]", SymbolCodes.aplha, Subscript("V", "", false), Superscript("2", "", false), Superscript("0.5", "", false)),
                                         ""};
                         row.Add(string.Format("= {0}", results.VCEF.Psi_alphav[cat5].ToString("0.00", invC)));
                         StSv.Add(row);
@@ -1029,7 +1029,7 @@ namespace MITALOR.ViewModel
                             else
                                 CrackTxt = MenuResource.CrackedConcrete + ", " + MenuResource.NoEdgeReinforcement;
                         }
-                        row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("re,V", "", false)), "(" + CrackTxt + ")", "",
+                        row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("re,V", "", false)), "(" + CrackTxt + ")", "",
                                                     String.Format("= {0}", results.VCEF.Psi_rev[cat5].ToString("0.00", invC))};
                         StSv.Add(row);
                         WriteTableBlock(4, "", null, StSv, "", "", "", "", false, ColWd);
@@ -1049,7 +1049,7 @@ namespace MITALOR.ViewModel
                 if (GARSARIXAnchor.Hef > results.VCPF.Hef) sAnchMoved = "'";
 
                 row = new List<string>() { String.Format("V{0}", Subscript("Rd,cp", "", false)),
-                                            String.Format("= k{0} * N{1} / {2}", Subscript("3", "", false), Subscript("Rk,c", "", false), SellaVia.SymbolCodes.gamma + Subscript("Mc", "", false))};
+                                            String.Format("= k{0} * N{1} / {2}", Subscript("3", "", false), Subscript("Rk,c", "", false), SymbolCodes.gamma + Subscript("Mc", "", false))};
                 row.Add(string.Format("= {0} * {1} / {2}", results.VCPF.K3.ToString("0.0", invC), results.VCPF.NRkc.ToString("0.00", invC), results.VCPF.GammaMcp.ToString("0.00", invC)));
                 row.Add(string.Format("= {0} kN", (results.VCPF.K3 * results.VCPF.NRkc / results.VCPF.GammaMcp).ToString("0.00", invC)));
                 StSv.Add(row);
@@ -1057,8 +1057,8 @@ namespace MITALOR.ViewModel
                 //Concrete cone failure
                 row = new List<string>() { String.Format("N{0}", Subscript("Rk,c", "", false)),
                                             String.Format("= N°{0} * A{1} / A°{1} * {2} * {3} * {4}",
-                    Subscript("Rk,c", "", false), Subscript("c,N", "", false), SellaVia.SymbolCodes.psi + Subscript("s,N", "", false),
-                    SellaVia.SymbolCodes.psi + Subscript("re,N", "", false), SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false)),
+                    Subscript("Rk,c", "", false), Subscript("c,N", "", false), SymbolCodes.psi + Subscript("s,N", "", false),
+                    SymbolCodes.psi + Subscript("re,N", "", false), SymbolCodes.psi + Subscript("ec,N", "", false)),
                                             ""};
                 row.Add(string.Format("= {0} kN", results.VCPF.NRkc.ToString("0.00", invC)));
                 StSv.Add(row);
@@ -1095,7 +1095,7 @@ namespace MITALOR.ViewModel
 
                 if (results.VCPF.Cmin >= results.VCPF.C_crN)
                 {
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,N", "", false)),
                                             String.Format("= min [1.0; 0.7 + 0.3 * c / c{0}]", Subscript("cr,N", "", false))};
                     row.Add(string.Format("= 1.0 (c &gt; c{0}={1})", Subscript("cr,N", "", false), results.VCPF.C_crN.ToString("0.0", invC)));
                     row.Add(string.Format("= {0}", results.VCPF.Psi_sn.ToString("0.00", invC)));
@@ -1103,7 +1103,7 @@ namespace MITALOR.ViewModel
                 }
                 else
                 {
-                    row = new List<string>() { String.Format("{0}", SellaVia.SymbolCodes.psi + Subscript("s,N", "", false)),
+                    row = new List<string>() { String.Format("{0}", SymbolCodes.psi + Subscript("s,N", "", false)),
                                             String.Format("= min [1.0; 0.7 + 0.3 * c / c{0}]", Subscript("cr,N", "", false))};
                     row.Add(string.Format("= min [1.0; 0.7 + 0.3 * {0} / {1}]", results.VCPF.Cmin.ToString("0.0", invC), results.VCPF.C_crN.ToString("0.0", invC)));
                     row.Add(string.Format("= {0}", results.VCPF.Psi_sn.ToString("0.00", invC)));
@@ -1112,7 +1112,7 @@ namespace MITALOR.ViewModel
 
                 if (precastElement.Reinforcement == 0)
                 {
-                    row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                    row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                     "= 1.0 (" + MenuResource.WideReinforcement + ")" ,
                     ""};
                     row.Add(string.Format("= {0}", results.VCPF.Psi_ren.ToString("0.00", invC)));
@@ -1120,13 +1120,13 @@ namespace MITALOR.ViewModel
                 }
                 else
                 {
-                    row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("re,N", "", false)),
+                    row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("re,N", "", false)),
                     "= min [1.0; 0.5 + h"+Subscript("ef","",false)+" / 200.0]" };
                     row.Add(string.Format("= min [1.0; 0.5 + {0} / 200.0]", GARSARIXAnchor.Hef.ToString("0.0", invC)));
                     row.Add(string.Format("= {0}", results.VCPF.Psi_ren.ToString("0.00", invC)));
                     StSv.Add(row);
                 }
-                row = new List<string>() { String.Format("{0}",SellaVia.SymbolCodes.psi + Subscript("ec,N", "", false)),
+                row = new List<string>() { String.Format("{0}",SymbolCodes.psi + Subscript("ec,N", "", false)),
                                             String.Format("= min [1.0; 1.0 / (1.0 + 2.0 * e{0} / s{1})]", Subscript("V", "", false), Subscript("cr,N", "", false)),"" };
                 // The pry-out eccentricity factor is shown as the product of two stored factors,
                 // with no filled-in values.
@@ -1173,7 +1173,7 @@ namespace MITALOR.ViewModel
                     // 78.54 mm².
                     var Asr = Math.Pow(results.VRSSF.Ds, 2.0) * Math.PI / 4.0;
                     row = new List<string>() { String.Format("N{0}", Subscript("Rd,re", "", false)),
-                                            String.Format("= N{0} / {1}", Subscript("Rk,re", "", false), SellaVia.SymbolCodes.gamma + Subscript("Ms,re", "", false))};
+                                            String.Format("= N{0} / {1}", Subscript("Rk,re", "", false), SymbolCodes.gamma + Subscript("Ms,re", "", false))};
                     row.Add(string.Format("= {0} / {1}", results.VRSSF.NRkre.ToString("0.00", invC), results.VRSSF.GammaMsre.ToString("0.00", invC)));
                     row.Add($"= {(results.VRSSF.NRkre / results.VRSSF.GammaMsre).ToString("0.00", invC)} kN");
                     StSv.Add(row);
@@ -1250,7 +1250,7 @@ namespace MITALOR.ViewModel
                     var Lbqmin = Math.Max(10.0 * results.VRSAF.Ds, 100);
                     Lbqmin = Math.Max(Lbqmin, 0.3 * results.VRSAF.Lbrqd);
                     row = new List<string>() { String.Format("l{0}", Subscript("bd", "", false)),
-                                            String.Format("= max [{0}{1} * l{2}; l{3}]", SellaVia.SymbolCodes.aplha, Subscript("1", "", false), Subscript("b,rqd", "", false), Subscript("b,min", "", false)),
+                                            String.Format("= max [{0}{1} * l{2}; l{3}]", SymbolCodes.aplha, Subscript("1", "", false), Subscript("b,rqd", "", false), Subscript("b,min", "", false)),
                                             String.Format("= max [{0} * {1}; {2}]", results.VRSAF.Alpha.ToString("0.0", invC), results.VRSAF.Lbrqd.ToString("0.0", invC), Lbqmin.ToString("0.0", invC))};
                     row.Add(results.VRSAF.LdbTooLong ?
                         String.Format("<Span Foreground=\"Red\"> = {0} mm</Span>", Math.Max(Lbqmin, Lbq).ToString("0.0", invC)) :
@@ -1312,7 +1312,7 @@ namespace MITALOR.ViewModel
                     betaV = "∞";
                     beta = "∞";
                 }
-                row = new List<string>() { String.Format("{0}{1}{2} + {0}{1}{3}",  SellaVia.SymbolCodes.beta, Superscript("2", "", false), Subscript("N", "", false), Subscript("V", "", false)),
+                row = new List<string>() { String.Format("{0}{1}{2} + {0}{1}{3}",  SymbolCodes.beta, Superscript("2", "", false), Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= (N{0}/N{1}){2} + (V{0}/V{1}){2}", Subscript("Ed", "", false),  Subscript("Rd", "", false), Superscript("2", "", false))};
                 row.Add(String.Format("= {0}{2} + {1}{2}", betaN, betaV, Superscript("2", "", false)));
                 row.Add(String.Format("= {0}", beta));
@@ -1322,7 +1322,7 @@ namespace MITALOR.ViewModel
                 // of the check with a lever arm even in this branch.
                 if (Math.Abs(results.VCTSOF.Alpha - 2.0 / 3.0) < 0.01)
                 {
-                    row = new List<string>() { String.Format("{0}{1}{2} + {0}{1}{3}",SellaVia.SymbolCodes.beta, Superscript("2/3", "",false), Subscript("N", "", false), Subscript("V", "", false)),
+                    row = new List<string>() { String.Format("{0}{1}{2} + {0}{1}{3}",SymbolCodes.beta, Superscript("2/3", "",false), Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= (N{0}/N{1}){2} + (V{0}/V{1}){2}", Subscript("Ed", "", false),  Subscript("Rd", "", false), Superscript("2/3", "",false))};
                     row.Add(String.Format("= {0}{2} + {1}{2}", betaN, betaV, Superscript("2/3", "",false)));
                     row.Add(String.Format("= {0}", beta));
@@ -1354,7 +1354,7 @@ namespace MITALOR.ViewModel
                 // 0.833 against 0.707, so the linear sum 1.000 is printed.
                 if ((results.VCTSOF.NBeta + results.VCTSOF.VBeta) / 1.2 < Math.Pow(results.VCTSOF.NBeta, 1.5) + Math.Pow(results.VCTSOF.VBeta, 1.5))
                 {
-                    row = new List<string>() { String.Format("{0}{1} + {0}{2}", SellaVia.SymbolCodes.beta,  Subscript("N", "", false), Subscript("V", "", false)),
+                    row = new List<string>() { String.Format("{0}{1} + {0}{2}", SymbolCodes.beta,  Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= N{0}/N{1} + V{0}/V{1}", Subscript("Ed", "", false),  Subscript("Rd", "", false))};
                     row.Add(String.Format("= {0} + {1}", betaN, betaV));
                     // The linear total is recomputed with three decimals unless a utilisation was
@@ -1364,7 +1364,7 @@ namespace MITALOR.ViewModel
                 }
                 else
                 {
-                    row = new List<string>() { String.Format("{0}{2}{1} + {0}{3}{1}", SellaVia.SymbolCodes.beta, Superscript("1.5", "", false), Subscript("N", "", false), Subscript("V", "", false)),
+                    row = new List<string>() { String.Format("{0}{2}{1} + {0}{3}{1}", SymbolCodes.beta, Superscript("1.5", "", false), Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= (N{0}/N{1}){2} + (V{0}/V{1}){2}", Subscript("Ed", "", false),  Subscript("Rd", "", false), Superscript("1.5", "", false))};
                     row.Add(String.Format("= {0}{2} + {1}{2}", betaN, betaV, Superscript("1.5", "", false)));
                     row.Add(String.Format("= {0}", beta));
@@ -1374,7 +1374,7 @@ namespace MITALOR.ViewModel
                 // chosen above.
                 if (Math.Abs(results.VCTSOF.Alpha - 2.0 / 3.0) < 0.01)
                 {
-                    row = new List<string>() { String.Format("{0}{2}{1} + {0}{3}{1}",SellaVia.SymbolCodes.beta, Superscript("2/3", "",false), Subscript("N", "", false), Subscript("V", "", false)),
+                    row = new List<string>() { String.Format("{0}{2}{1} + {0}{3}{1}",SymbolCodes.beta, Superscript("2/3", "",false), Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= (N{0}/N{1}){2} + (V{0}/V{1}){2}", Subscript("Ed", "", false),  Subscript("Rd", "", false), Superscript("2/3", "",false))};
                     row.Add(String.Format("= {0}{2} + {1}{2}", betaN, betaV, Superscript("2/3", "",false)));
                     row.Add(String.Format("= {0}", beta));

@@ -601,7 +601,7 @@ namespace MITALOR.ViewModel
                             }
                             else
                             {
-                                System.Diagnostics.Process.Start(filename);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(filename) { UseShellExecute = true });
                             }
                         }
                         else

@@ -362,7 +362,7 @@ namespace MITALOR.ViewModel
 				if(Position.Fastener2 is IGarsarixAnchor && Position.PrecastEL2.IsSupplementaryReinforced)
 				{
 					double dummyLS = 0, dummyLU = 0;
-					double lb = Position.SupReTAnchorageLength(ref dummyLS, ref dummyLU);
+					double lb = Position.SupReTAnchorageLength(out dummyLS, out dummyLU);
 					// The anchorage length of the supplementary reinforcement must be at least
 					// four bar diameters. Example: Ds 12 mm needs lb of at least 48 mm.
 					if(lb < Position.PrecastEL2.SupReT.ReT_Ds * 4)
@@ -400,7 +400,7 @@ namespace MITALOR.ViewModel
 				    Position.PrecastEL1.IsSupplementaryReinforced)
 				{
 					double dummyLS = 0, dummyLU = 0;
-					double lb = Position.SupReTAnchorageLength(ref dummyLS, ref dummyLU);
+					double lb = Position.SupReTAnchorageLength(out dummyLS, out dummyLU);
 					if(lb < Position.PrecastEL1.SupReT.ReT_Ds * 4)
 						Position.ResultsGARSARIX.AddMsg(EValidationMessageType.Error, EValidationMessageID.LbMin, Resources.GeneralResource.MsgMinLb);
 				}

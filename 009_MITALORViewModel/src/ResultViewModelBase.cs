@@ -243,6 +243,15 @@ namespace MITALOR.ViewModel
         }
 
         /// <summary>
+        /// Three-column input table without title and header: the given column widths, the first
+        /// column left, the others left aligned.
+        /// </summary>
+        protected void WriteTableBlock(int nCols, List<int> columns, List<List<string>> items)
+        {
+            WriteTableBlock(nCols, "", null, items, "", "", "", "", false, columns, null, "Center", "Left", "Left", "Center", null, null, false);
+        }
+
+        /// <summary>
         /// Extended table: optional column widths, per row column spans, group header row,
         /// alignments and a keep together wrapper.
         /// </summary>

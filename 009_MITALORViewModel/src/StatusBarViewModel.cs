@@ -209,7 +209,7 @@ namespace MITALOR.ViewModel
                 // Both unlock and active changes can flip the edition, so either one rebuilds the
                 // version text and notifies IsPlusVersionEnabled.
                 case nameof(IPlusService.IsUnlock):
-                case nameof(IPlusService.IsActive):
+                case nameof(IPlusService.Enabled):
                     if (!IsPlusVersionEnabled)
                         MITALORVersion = $"MITALOR {ver}";
                     else

@@ -1,0 +1,263 @@
+// Stand-in for Telerik UI for WPF: the ribbon (RadRibbonView with its tabs, groups, buttons, gallery,
+// quick access toolbar and backstage), RadButton, RadDropDownButton, RadBusyIndicator and RadPdfViewer.
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using Telerik.Windows;
+
+namespace Telerik.Windows.Controls
+{
+    /// <summary>
+    /// The ribbon: its items are the <see cref="RadRibbonTab"/>s. The quick access toolbar and the
+    /// backstage are logical children (they take the ribbon's DataContext) but are not drawn.
+    /// </summary>
+    public class RadRibbonView : ItemsControl
+    {
+        public static readonly DependencyProperty QuickAccessToolBarProperty = DependencyProperty.Register(
+            nameof(QuickAccessToolBar), typeof(QuickAccessToolBar), typeof(RadRibbonView),
+            new PropertyMetadata(null, OnLogicalPartChanged));
+
+        public static readonly DependencyProperty BackstageProperty = DependencyProperty.Register(
+            nameof(Backstage), typeof(RadRibbonBackstage), typeof(RadRibbonView),
+            new PropertyMetadata(null, OnLogicalPartChanged));
+
+        /// <summary>
+        /// Raised by the ribbon's help button; the stand-in draws no help button, so it is not raised.
+        /// </summary>
+        public static readonly RoutedEvent HelpRequestedEvent = EventManager.RegisterRoutedEvent(
+            nameof(HelpRequested), RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadRibbonView));
+
+        public QuickAccessToolBar QuickAccessToolBar
+        {
+            get { return (QuickAccessToolBar)GetValue(QuickAccessToolBarProperty); }
+            set { SetValue(QuickAccessToolBarProperty, value); }
+        }
+
+        public RadRibbonBackstage Backstage
+        {
+            get { return (RadRibbonBackstage)GetValue(BackstageProperty); }
+            set { SetValue(BackstageProperty, value); }
+        }
+
+        public event RadRoutedEventHandler HelpRequested
+        {
+            add { AddHandler(HelpRequestedEvent, value); }
+            remove { RemoveHandler(HelpRequestedEvent, value); }
+        }
+
+        protected override IEnumerator LogicalChildren
+        {
+            get { return LogicalChildrenHelper.Append(base.LogicalChildren, QuickAccessToolBar, Backstage); }
+        }
+
+        private static void OnLogicalPartChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var ribbon = (RadRibbonView)d;
+            ribbon.RemoveLogicalChild(e.OldValue);
+            ribbon.AddLogicalChild(e.NewValue);
+        }
+    }
+
+    public class QuickAccessToolBar : ItemsControl
+    {
+    }
+
+    /// <summary>
+    /// The backstage (application menu): a tab control of <see cref="RadRibbonBackstageItem"/>s.
+    /// </summary>
+    public class RadRibbonBackstage : TabControl
+    {
+    }
+
+    /// <summary>
+    /// A backstage entry. Pressing it raises <see cref="Click"/>; it is selected (its content shown)
+    /// only when <see cref="IsSelectable"/> is true.
+    /// </summary>
+    public class RadRibbonBackstageItem : TabItem
+    {
+        public static readonly DependencyProperty IsSelectableProperty = DependencyProperty.Register(
+            nameof(IsSelectable), typeof(bool), typeof(RadRibbonBackstageItem), new PropertyMetadata(true));
+
+        public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
+            nameof(Click), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(RadRibbonBackstageItem));
+
+        public bool IsSelectable
+        {
+            get { return (bool)GetValue(IsSelectableProperty); }
+            set { SetValue(IsSelectableProperty, value); }
+        }
+
+        public event RoutedEventHandler Click
+        {
+            add { AddHandler(ClickEvent, value); }
+            remove { RemoveHandler(ClickEvent, value); }
+        }
+
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(ClickEvent, this));
+            if (IsSelectable)
+                base.OnMouseLeftButtonDown(e);
+            else
+                e.Handled = true;
+        }
+    }
+
+    /// <summary>
+    /// A ribbon tab: its items are the <see cref="RadRibbonGroup"/>s.
+    /// </summary>
+    public class RadRibbonTab : ItemsControl
+    {
+    }
+
+    /// <summary>
+    /// A group of ribbon controls.
+    /// </summary>
+    public class RadRibbonGroup : ItemsControl
+    {
+    }
+
+    public class RadButton : Button
+    {
+    }
+
+    public class RadRibbonButton : RadButton
+    {
+    }
+
+    public class RadRibbonToggleButton : ToggleButton
+    {
+    }
+
+    /// <summary>
+    /// A button that opens a drop-down showing <see cref="DropDownContent"/>. A click toggles
+    /// <see cref="IsOpen"/>; closing the drop-down (a click outside) resets it. The content is a logical
+    /// descendant of the button, so routed events from it (e.g. a grid's selection change) bubble to the
+    /// button.
+    /// </summary>
+    public class RadDropDownButton : RadButton
+    {
+        public static readonly DependencyProperty IsOpenProperty = DependencyProperty.Register(
+            nameof(IsOpen), typeof(bool), typeof(RadDropDownButton),
+            new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnIsOpenChanged));
+
+        public static readonly DependencyProperty DropDownContentProperty = DependencyProperty.Register(
+            nameof(DropDownContent), typeof(object), typeof(RadDropDownButton),
+            new PropertyMetadata(null, OnDropDownContentChanged));
+
+        private readonly Popup dropDown;
+        private readonly ContentControl dropDownHost;
+
+        public RadDropDownButton()
+        {
+            dropDownHost = new ContentControl();
+            dropDown = new Popup
+            {
+                Child = dropDownHost,
+                PlacementTarget = this,
+                Placement = PlacementMode.Bottom,
+                StaysOpen = false,
+            };
+            dropDown.Closed += (sender, e) => SetCurrentValue(IsOpenProperty, false);
+            AddLogicalChild(dropDown);
+        }
+
+        public bool IsOpen
+        {
+            get { return (bool)GetValue(IsOpenProperty); }
+            set { SetValue(IsOpenProperty, value); }
+        }
+
+        public object DropDownContent
+        {
+            get { return GetValue(DropDownContentProperty); }
+            set { SetValue(DropDownContentProperty, value); }
+        }
+
+        protected override IEnumerator LogicalChildren
+        {
+            get { return LogicalChildrenHelper.Append(base.LogicalChildren, dropDown); }
+        }
+
+        protected override void OnClick()
+        {
+            SetCurrentValue(IsOpenProperty, !IsOpen);
+            base.OnClick();
+        }
+
+        private static void OnIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((RadDropDownButton)d).dropDown.IsOpen = (bool)e.NewValue;
+        }
+
+        private static void OnDropDownContentChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((RadDropDownButton)d).dropDownHost.Content = e.NewValue;
+        }
+    }
+
+    /// <summary>
+    /// The ribbon's split button; the stand-in opens its drop-down on any click.
+    /// </summary>
+    public class RadRibbonSplitButton : RadDropDownButton
+    {
+    }
+
+    /// <summary>
+    /// A gallery of <see cref="RadGalleryItem"/>s with single selection.
+    /// </summary>
+    public class RadGallery : ListBox
+    {
+    }
+
+    public class RadGalleryItem : ListBoxItem
+    {
+    }
+
+    /// <summary>
+    /// Shows that work is going on; the stand-in keeps <see cref="IsBusy"/> and draws only its content.
+    /// </summary>
+    public class RadBusyIndicator : ContentControl
+    {
+        public static readonly DependencyProperty IsBusyProperty = DependencyProperty.Register(
+            nameof(IsBusy), typeof(bool), typeof(RadBusyIndicator), new PropertyMetadata(false));
+
+        public bool IsBusy
+        {
+            get { return (bool)GetValue(IsBusyProperty); }
+            set { SetValue(IsBusyProperty, value); }
+        }
+    }
+
+    /// <summary>
+    /// A PDF viewer; the stand-in shows nothing.
+    /// </summary>
+    public class RadPdfViewer : Control
+    {
+    }
+
+    internal static class LogicalChildrenHelper
+    {
+        /// <summary>
+        /// The children of <paramref name="children"/> followed by the non-null <paramref name="more"/>.
+        /// </summary>
+        internal static IEnumerator Append(IEnumerator children, params object[] more)
+        {
+            var all = new List<object>();
+            if (children != null)
+            {
+                while (children.MoveNext())
+                    all.Add(children.Current);
+            }
+            foreach (object child in more)
+            {
+                if (child != null)
+                    all.Add(child);
+            }
+            return all.GetEnumerator();
+        }
+    }
+}
