@@ -135,7 +135,7 @@ namespace MITALOR.Windows
             }
             // The address goes through a Hyperlink and back out as text only; Process.Start gets
             // the same string that went in.
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
         #endregion
 
@@ -143,7 +143,7 @@ namespace MITALOR.Windows
         #region urls
         void TenderText_Executed(object sender, ExecutedRoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run("www.ausschreiben.de/katalog/dalnono/position/1140")))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run("www.ausschreiben.de/katalog/dalnono/position/1140")))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
 
         public string HSCCADSource
@@ -175,7 +175,7 @@ namespace MITALOR.Windows
         void CADLib_Executed(object sender, ExecutedRoutedEventArgs e)
         {
             string dest = HSCCADSource;
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run(dest)))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run(dest)))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
 
         void Approval_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -197,7 +197,7 @@ namespace MITALOR.Windows
 					adr = "www.manufacturer.example/pl_PL/nasza-oferta/beton/systemy-zbrojeniowe/laczniki-prefabrykacyjne#informacja-o-produkcie";
 					break;
 			    }
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
 
         void ApprovalGARSARIX_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -219,7 +219,7 @@ namespace MITALOR.Windows
 					adr = "www.manufacturer.example/pl_PL/nasza-oferta/beton/systemy-zamocowan/kotwy-tulejowe-garsarix#informacja-o-produkcie";
 					break;
 			    }
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
 
         void Installation_Executed(object sender, ExecutedRoutedEventArgs e)
@@ -242,7 +242,7 @@ namespace MITALOR.Windows
 					adr = "www.manufacturer.example/pl_PL/nasza-oferta/beton/systemy-zbrojeniowe/laczniki-prefabrykacyjne#informacja-o-produkcie";
 					break;
 				 }
-            System.Diagnostics.Process.Start(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)((Hyperlink)(new Hyperlink(new Run(adr)))).Inlines.FirstInline).Text) { UseShellExecute = true });
         }
 
         #endregion

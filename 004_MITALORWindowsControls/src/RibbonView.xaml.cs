@@ -209,7 +209,7 @@ namespace MITALOR.Windows.Controls
 
         private void InternetHyperlink_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start(((Run)(((Hyperlink)sender).Inlines.FirstInline)).Text);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(((Run)(((Hyperlink)sender).Inlines.FirstInline)).Text) { UseShellExecute = true });
         }
 
         private void MITALOR_HelpRequested(object sender, Telerik.Windows.RadRoutedEventArgs e)

@@ -131,6 +131,8 @@ namespace SellaVia.Data
 
         internal int IndexOf(StructureElement element) => m_items.IndexOf(element);
 
+        internal void RemoveAt(int index) => m_items.RemoveAt(index);
+
         public IEnumerator<StructureElement> GetEnumerator() => m_items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -256,6 +258,20 @@ namespace SellaVia.Data
                 SelectedElement = stored;
             Changed = true;
             return stored;
+        }
+
+        /// <summary>
+        /// Removes the element from the tree; when it was selected, its component is selected.
+        /// </summary>
+        public void RemoveElement(StructureElement element)
+        {
+            StructureComponent parent = FindParent(RootComponent, element);
+            if (parent == null)
+                return;
+            parent.List.RemoveAt(parent.List.IndexOf(element));
+            Changed = true;
+            if (ReferenceEquals(SelectedElement, element))
+                SetSelection(parent);
         }
 
         /// <summary>
