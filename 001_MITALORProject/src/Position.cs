@@ -591,7 +591,7 @@ namespace MITALOR.Project
 					if (temp >= Contracts.EAnchorType.MITALOR2_T_150 && temp <= Contracts.EAnchorType.MITALOR2_L_100)
 					{
 						fastener2.AnchorType = (temp == Contracts.EAnchorType.MITALOR2_L_150 || temp == Contracts.EAnchorType.MITALOR2_L_100) ? Contracts.EAnchorType.MITALOR3_L_100 : Contracts.EAnchorType.MITALOR3_T_100;
-						common.Remark += string.Format("(*)MITALOR: {0}", Contracts.EAnchorTypeNames.DeclaredName(temp));
+						common.Remark += string.Format("(*){0}", Contracts.EAnchorTypeNames.DeclaredName(temp));
 					}
 					if (fastener2.Thread == "M20")
 					{//不符合PDF中对 厚度<300 无斜拉的限制

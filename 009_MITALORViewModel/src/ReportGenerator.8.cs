@@ -45,7 +45,7 @@ namespace MITALOR.ViewModel
             // serrated plates and washers are doubled. Bolts, anchors and formers stay at one per
             // position.
             bool bTwoMITALOR = (pos2report.Fastener1 is IPrecastCoupler) && (pos2report.Fastener2 is IPrecastCoupler);
-            int nMITALORCount = bTwoMITALOR ? 2 * Position.Common.Count : Position.Common.Count;
+            int nMITALORCount = bTwoMITALOR ? 2 * pos2report.Common.Count : pos2report.Common.Count;
             // One of the two fasteners must be a coupler. If Fastener1 is not one, Fastener2 is
             // cast and used without further checks.
             IPrecastCoupler mitalorAnchor = (pos2report.Fastener1 is IPrecastCoupler) ? (IPrecastCoupler)pos2report.Fastener1 : (IPrecastCoupler)pos2report.Fastener2;

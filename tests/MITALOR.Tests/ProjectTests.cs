@@ -97,13 +97,17 @@ namespace MITALOR.Tests
         {
             Model.Fastener1.AnchorType = EAnchorType.MITALOR2_L_150;
             Model.Fastener1.Thread = "M20";
+            Model.Fastener2 = ApplicationServices.getService<IFactoryService>().createPrecastCoupler(EAnchorType.MITALOR2_U_150);
+            Model.Fastener2.AnchorType = EAnchorType.MITALOR2_U_150;
             Elements.Add((StructureElement)Model);
 
             IPosition opened = SaveAndOpen();
 
             Assert.Equal(EAnchorType.MITALOR3_L_100, opened.Fastener1.AnchorType);
             Assert.Equal("M16", opened.Fastener1.Thread);
-            Assert.Equal("(*)MITALOR2_L_150, M20", opened.Common.Remark);
+            Assert.Equal(EAnchorType.MITALOR3_T_100, opened.Fastener2.AnchorType);
+            // MainWindowViewModel.LoadFile asks to replace the file when the remark holds "(*)MITALOR2"
+            Assert.Equal("(*)MITALOR2_L_150, M20(*)MITALOR2_U_150, M20", opened.Common.Remark);
         }
 
         [Fact]
