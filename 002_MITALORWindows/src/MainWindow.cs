@@ -28,6 +28,8 @@ namespace MITALOR.Windows
             viewModel = new MainWindowViewModel(this);
             this.DataContext = viewModel;
             StyleManager.ApplicationTheme = new Telerik.Windows.Controls.VisualStudio2013Theme();
+            // Help binds F1 (ApplicationCommands.Help) for every element when its type is set up
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MITALOR.Windows.Controls.Help).TypeHandle);
             InitializeComponent();
         }
 

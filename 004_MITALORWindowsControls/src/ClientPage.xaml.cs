@@ -28,6 +28,7 @@ namespace MITALOR.Windows.Controls
             // instead.
             if (data.Xmllayout == "")
                 data.Xmllayout = defaultLayoutStr;
+            Loaded += LayOutLoadAtLoad;
         }
         string defaultLayoutStr = "";
 

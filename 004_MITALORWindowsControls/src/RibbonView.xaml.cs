@@ -105,8 +105,9 @@ namespace MITALOR.Windows.Controls
             var rg = sender as Telerik.Windows.Controls.RadGallery;
             if (rg.SelectedItem != null)
             {
-                // The gallery item Tag holds a culture name such as "de" or "en".
-                if (new System.Globalization.CultureInfo((rg.SelectedItem as Telerik.Windows.Controls.RadGalleryItem).Tag.ToString()) is CultureInfo cultureInfo)
+                // The gallery item Tag holds a language such as "de" or "en"; its specific culture
+                // (de-DE) is set.
+                if (System.Globalization.CultureInfo.CreateSpecificCulture((rg.SelectedItem as Telerik.Windows.Controls.RadGalleryItem).Tag.ToString()) is CultureInfo cultureInfo)
                 {
                     if (CommandProvider.cmdCultureChange.CanExecute(cultureInfo))
                         CommandProvider.cmdCultureChange.Execute(cultureInfo);
@@ -125,13 +126,13 @@ namespace MITALOR.Windows.Controls
             var window = System.Windows.Application.Current.MainWindow;
             if (window == null) return;
 
-            // Walks only this fixed logical path: window, Grid, ClientPage, its graphic3d, Grid,
+            // Walks only this fixed logical path: window, panel, ClientPage, its graphic3d, Grid,
             // then the viewport layout.
             foreach (var el in LogicalTreeHelper.GetChildren(window))
             {
-                if (el != null && el is Grid)
+                if (el != null && el is Panel)
                 {
-                    var grid = el as Grid;
+                    var grid = el as Panel;
                     foreach (var el1 in LogicalTreeHelper.GetChildren(grid))
                     {
                         if (el1 != null && el1 is ClientPage)

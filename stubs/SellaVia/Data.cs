@@ -231,7 +231,8 @@ namespace SellaVia.Data
         }
 
         /// <summary>
-        /// Adds a copy of the element to the current component and returns the copy.
+        /// Adds a copy of the element to the current component and returns the copy; selecting it
+        /// is part of adding and is not asked for (no SelectedElementChanging).
         /// </summary>
         public StructureElement AddElement(StructureElement element, bool select)
         {
@@ -239,7 +240,7 @@ namespace SellaVia.Data
             CurrentComponent.List.Add(stored);
             Changed = true;
             if (select)
-                SelectElement(stored);
+                SetSelection(stored);
             return stored;
         }
 
@@ -261,7 +262,8 @@ namespace SellaVia.Data
         }
 
         /// <summary>
-        /// Removes the element from the tree; when it was selected, its component is selected.
+        /// Removes the element from the tree; when it was selected, the first position left in its
+        /// component is selected, else the component.
         /// </summary>
         public void RemoveElement(StructureElement element)
         {
@@ -271,7 +273,7 @@ namespace SellaVia.Data
             parent.List.RemoveAt(parent.List.IndexOf(element));
             Changed = true;
             if (ReferenceEquals(SelectedElement, element))
-                SetSelection(parent);
+                SetSelection((DataElement)FirstPosition(parent) ?? parent);
         }
 
         /// <summary>

@@ -48,7 +48,8 @@ namespace SellaVia.Data.WPF
             while (m_root.CurrentComponentContains(number.ToString()) != null)
                 number++;
             position.Text = number.ToString();
-            m_root.AddElement(position, true);
+            // selected like a click, so the edits of the current position are written back first
+            m_root.SelectElement(m_root.AddElement(position, false));
         }
 
         private void Fill()

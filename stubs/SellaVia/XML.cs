@@ -18,8 +18,9 @@ namespace SellaVia
         }
 
         /// <summary>
-        /// Reads the attribute as T, with the current culture first and then the invariant one. A
-        /// missing node or attribute, or a value that does not convert, gives the default.
+        /// Reads the attribute as T, with the current culture first and then the invariant one,
+        /// also with a decimal comma read as a point. A missing node or attribute, or a value that
+        /// does not convert, gives the default.
         /// </summary>
         public static T GetAttributes<T>(XmlNode node, string attribute, T defaultValue)
         {
@@ -27,14 +28,18 @@ namespace SellaVia
             if (text == null)
                 return defaultValue;
             TypeConverter converter = TypeDescriptor.GetConverter(typeof(T));
-            foreach (CultureInfo culture in new[] { CultureInfo.CurrentCulture, CultureInfo.InvariantCulture })
+            // a file written in a language with a decimal comma is read in any other language too
+            foreach (string value in new[] { text, text.Replace(',', '.') })
             {
-                try
+                foreach (CultureInfo culture in new[] { CultureInfo.CurrentCulture, CultureInfo.InvariantCulture })
                 {
-                    return (T)converter.ConvertFromString(null, culture, text);
-                }
-                catch (Exception)
-                {
+                    try
+                    {
+                        return (T)converter.ConvertFromString(null, culture, value);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
             return defaultValue;

@@ -11,11 +11,35 @@ using Telerik.Windows;
 namespace Telerik.Windows.Controls
 {
     /// <summary>
-    /// The ribbon: its items are the <see cref="RadRibbonTab"/>s. The quick access toolbar and the
-    /// backstage are logical children (they take the ribbon's DataContext) but are not drawn.
+    /// The ribbon: its items are the <see cref="RadRibbonTab"/>s. Above them a "File" button opens the
+    /// backstage, followed by the quick access toolbar and a help button that raises
+    /// <see cref="HelpRequested"/>. The quick access toolbar and the backstage are logical children,
+    /// so they take the ribbon's DataContext.
     /// </summary>
     public class RadRibbonView : ItemsControl
     {
+        private const string TemplateXaml =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='ItemsControl'>" +
+            "<DockPanel><StackPanel DockPanel.Dock='Top' Orientation='Horizontal'>" +
+            "<ToggleButton Name='PART_File' Content='File' Margin='2'/>" +
+            "<Popup IsOpen='{Binding IsChecked, ElementName=PART_File}' StaysOpen='False' PlacementTarget='{Binding ElementName=PART_File}'>" +
+            "<ContentPresenter Content='{Binding Backstage, RelativeSource={RelativeSource TemplatedParent}}'/></Popup>" +
+            "<ContentPresenter Content='{Binding QuickAccessToolBar, RelativeSource={RelativeSource TemplatedParent}}'/>" +
+            "<Button Name='PART_Help' Content='?' Margin='2'/>" +
+            "</StackPanel><ItemsPresenter/></DockPanel></ControlTemplate>";
+
+        public RadRibbonView()
+        {
+            Template = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(TemplateXaml);
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            if (GetTemplateChild("PART_Help") is Button help)
+                help.Click += (sender, e) => RaiseEvent(new RadRoutedEventArgs(HelpRequestedEvent, this));
+        }
+
         public static readonly DependencyProperty QuickAccessToolBarProperty = DependencyProperty.Register(
             nameof(QuickAccessToolBar), typeof(QuickAccessToolBar), typeof(RadRibbonView),
             new PropertyMetadata(null, OnLogicalPartChanged));
@@ -25,7 +49,7 @@ namespace Telerik.Windows.Controls
             new PropertyMetadata(null, OnLogicalPartChanged));
 
         /// <summary>
-        /// Raised by the ribbon's help button; the stand-in draws no help button, so it is not raised.
+        /// Raised by the ribbon's help button.
         /// </summary>
         public static readonly RoutedEvent HelpRequestedEvent = EventManager.RegisterRoutedEvent(
             nameof(HelpRequested), RoutingStrategy.Bubble, typeof(RadRoutedEventHandler), typeof(RadRibbonView));

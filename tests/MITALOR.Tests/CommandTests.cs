@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using MITALOR.Contracts;
 using MITALOR.Windows.Commands;
@@ -42,6 +43,13 @@ namespace MITALOR.Tests
             IPosition stored = Assert.IsAssignableFrom<IPosition>(Assert.Single(Session.Elements.Root.RootComponent.List));
             Assert.Equal("A", stored.Name);
             Assert.Equal(33, stored.Loads.Nd[Pointload.kN]);
+
+            // under a new name the position is added; the one it came from stays as it was
+            Session.Model.Name = "B";
+            Session.Model.Loads.Nd[Pointload.kN] = 44;
+            apply.Execute(Session.Model);
+            Assert.Equal(new[] { "A", "B" }, Session.Elements.Root.RootComponent.List.Select(e => e.Text));
+            Assert.Equal(33, ((IPosition)Session.Elements.Root.RootComponent.List[0]).Loads.Nd[Pointload.kN]);
         }
 
         [Fact]
