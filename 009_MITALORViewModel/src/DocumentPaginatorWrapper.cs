@@ -205,13 +205,8 @@ namespace MITALOR.ViewModel
         //Seite:
         FormattedText txt = new FormattedText(GeneralResource.Page, System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, m_Typeface, 12, Brushes.Black, pixelperdip);
         string prefix;
-        prefix = (pageNumber + 1).ToString();
-
-        // The prefix and suffix are applied only when at least one is set and the start number is
-        // exactly 1; otherwise the page number is simply the index plus one.
-        if (m_prefix != "" || m_suffix != "")
-          if (m_startPageNr == 1)
-            prefix = m_prefix + ((pageNumber + m_startPageNr)).ToString() + m_suffix;
+        // The pages are numbered from the start number, between prefix and suffix.
+        prefix = m_prefix + ((pageNumber + m_startPageNr)).ToString() + m_suffix;
         txt.TextAlignment = TextAlignment.Left;
 
         ctx.DrawText(txt, new Point(rect.Right - rect3_width / 3 + corr_n, rect.Top + 1));
