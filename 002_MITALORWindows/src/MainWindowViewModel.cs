@@ -97,12 +97,24 @@ namespace MITALOR.Windows
 
         private void SaveCmd_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            ApplyPositionSilently();
             m_loadSave.Save();
         }
 
         private void SaveAsCmd_Executed(object sender, ExecutedRoutedEventArgs e)
         {
+            ApplyPositionSilently();
             m_loadSave.SaveAs();
+        }
+
+        /// <summary>
+        /// The edited position is a copy; it is applied to the project without a question before
+        /// the project is written, as on closing.
+        /// </summary>
+        private void ApplyPositionSilently()
+        {
+            ((MITALOR.Windows.Commands.PositionApplyCommand)MITALOR.Windows.Commands.CommandProvider.cmdApply).SetSilence(true);
+            MITALOR.Windows.Commands.CommandProvider.cmdApply.Execute(this.Position);
         }
         #endregion
 

@@ -349,6 +349,34 @@ namespace MITALOR.ViewModel
             get { return GeneralResource.Remark; }
         }
 
+        public int Count
+        {
+            get
+            {
+                return Position.Common.Count;
+            }
+
+            set
+            {
+                Position.Common.Count = value;
+                firePropertyChangedEvent("Count");
+            }
+        }
+
+        public string Remark
+        {
+            get
+            {
+                return Position.Common.Remark;
+            }
+
+            set
+            {
+                Position.Common.Remark = value;
+                firePropertyChangedEvent("Remark");
+            }
+        }
+
         public List<string> ConcreteList
         {
             get

@@ -13,10 +13,24 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// A number input over Minimum..Maximum; the stand-in keeps the values and draws nothing.
+    /// A number input over Minimum..Maximum (no upper bound unless one is set), edited in a text box.
     /// </summary>
     public class RadNumericUpDown : RangeBase
     {
+        private const string TemplateXaml =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='RangeBase'>" +
+            "<TextBox Text='{Binding Value, RelativeSource={RelativeSource TemplatedParent}, Mode=TwoWay}'/></ControlTemplate>";
+
+        static RadNumericUpDown()
+        {
+            MaximumProperty.OverrideMetadata(typeof(RadNumericUpDown), new FrameworkPropertyMetadata(double.MaxValue));
+        }
+
+        public RadNumericUpDown()
+        {
+            Template = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(TemplateXaml);
+        }
+
         public static readonly DependencyProperty NumberDecimalDigitsProperty = DependencyProperty.Register(
             nameof(NumberDecimalDigits), typeof(int), typeof(RadNumericUpDown), new PropertyMetadata(2));
 

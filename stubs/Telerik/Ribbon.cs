@@ -11,26 +11,42 @@ using Telerik.Windows;
 namespace Telerik.Windows.Controls
 {
     /// <summary>
-    /// The ribbon: its items are the <see cref="RadRibbonTab"/>s. Above them a "File" button opens the
-    /// backstage, followed by the quick access toolbar and a help button that raises
-    /// <see cref="HelpRequested"/>. The quick access toolbar and the backstage are logical children,
-    /// so they take the ribbon's DataContext.
+    /// The ribbon: a tab control of <see cref="RadRibbonTab"/>s. Beside the tab headers the application
+    /// button (<see cref="ApplicationButtonContent"/>) opens the backstage, followed by the quick access
+    /// toolbar and a help button that raises <see cref="HelpRequested"/>. The quick access toolbar and the
+    /// backstage are logical children, so they take the ribbon's DataContext. The ribbon is a focus scope:
+    /// a routed command of its buttons that nothing on the way up handles goes on to the element that has
+    /// the focus in the window.
     /// </summary>
-    public class RadRibbonView : ItemsControl
+    public class RadRibbonView : TabControl
     {
         private const string TemplateXaml =
-            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='ItemsControl'>" +
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='TabControl'>" +
             "<DockPanel><StackPanel DockPanel.Dock='Top' Orientation='Horizontal'>" +
-            "<ToggleButton Name='PART_File' Content='File' Margin='2'/>" +
+            "<ToggleButton Name='PART_File' Content='{Binding ApplicationButtonContent, RelativeSource={RelativeSource TemplatedParent}}' Margin='2'/>" +
             "<Popup IsOpen='{Binding IsChecked, ElementName=PART_File}' StaysOpen='False' PlacementTarget='{Binding ElementName=PART_File}'>" +
             "<ContentPresenter Content='{Binding Backstage, RelativeSource={RelativeSource TemplatedParent}}'/></Popup>" +
             "<ContentPresenter Content='{Binding QuickAccessToolBar, RelativeSource={RelativeSource TemplatedParent}}'/>" +
+            "<TabPanel IsItemsHost='True'/>" +
             "<Button Name='PART_Help' Content='?' Margin='2'/>" +
-            "</StackPanel><ItemsPresenter/></DockPanel></ControlTemplate>";
+            "</StackPanel><ContentPresenter ContentSource='SelectedContent'/></DockPanel></ControlTemplate>";
 
         public RadRibbonView()
         {
             Template = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(TemplateXaml);
+            FocusManager.SetIsFocusScope(this, true);
+        }
+
+        public static readonly DependencyProperty ApplicationButtonContentProperty = DependencyProperty.Register(
+            nameof(ApplicationButtonContent), typeof(object), typeof(RadRibbonView));
+
+        /// <summary>
+        /// What the button that opens the backstage shows.
+        /// </summary>
+        public object ApplicationButtonContent
+        {
+            get { return GetValue(ApplicationButtonContentProperty); }
+            set { SetValue(ApplicationButtonContentProperty, value); }
         }
 
         public override void OnApplyTemplate()
@@ -97,13 +113,22 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// A backstage entry. Pressing it raises <see cref="Click"/>; it is selected (its content shown)
-    /// only when <see cref="IsSelectable"/> is true.
+    /// A backstage entry. Pressing it raises <see cref="Click"/> and executes its <see cref="Command"/>;
+    /// it is selected (its content shown) only when <see cref="IsSelectable"/> is true.
     /// </summary>
     public class RadRibbonBackstageItem : TabItem
     {
         public static readonly DependencyProperty IsSelectableProperty = DependencyProperty.Register(
             nameof(IsSelectable), typeof(bool), typeof(RadRibbonBackstageItem), new PropertyMetadata(true));
+
+        public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(
+            nameof(Command), typeof(ICommand), typeof(RadRibbonBackstageItem));
+
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
 
         public static readonly RoutedEvent ClickEvent = EventManager.RegisterRoutedEvent(
             nameof(Click), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(RadRibbonBackstageItem));
@@ -123,6 +148,13 @@ namespace Telerik.Windows.Controls
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(ClickEvent, this));
+            if (Command is RoutedCommand routed)
+            {
+                if (routed.CanExecute(null, this))
+                    routed.Execute(null, this);
+            }
+            else if (Command != null && Command.CanExecute(null))
+                Command.Execute(null);
             if (IsSelectable)
                 base.OnMouseLeftButtonDown(e);
             else
@@ -131,17 +163,42 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// A ribbon tab: its items are the <see cref="RadRibbonGroup"/>s.
+    /// A ribbon tab: its <see cref="Items"/> are the <see cref="RadRibbonGroup"/>s, shown side by side
+    /// when the tab is selected.
     /// </summary>
-    public class RadRibbonTab : ItemsControl
+    [System.Windows.Markup.ContentProperty(nameof(Items))]
+    public class RadRibbonTab : TabItem
     {
+        private readonly ItemsControl groups = new ItemsControl();
+
+        public RadRibbonTab()
+        {
+            var panel = new FrameworkElementFactory(typeof(StackPanel));
+            panel.SetValue(StackPanel.OrientationProperty, Orientation.Horizontal);
+            groups.ItemsPanel = new ItemsPanelTemplate(panel);
+            Content = groups;
+        }
+
+        public ItemCollection Items
+        {
+            get { return groups.Items; }
+        }
     }
 
     /// <summary>
-    /// A group of ribbon controls.
+    /// A group of ribbon controls with its <see cref="HeaderedItemsControl.Header"/> below them.
     /// </summary>
-    public class RadRibbonGroup : ItemsControl
+    public class RadRibbonGroup : HeaderedItemsControl
     {
+        private const string TemplateXaml =
+            "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='HeaderedItemsControl'>" +
+            "<DockPanel Margin='2'><ContentPresenter DockPanel.Dock='Bottom' ContentSource='Header' HorizontalAlignment='Center'/>" +
+            "<ItemsPresenter/></DockPanel></ControlTemplate>";
+
+        public RadRibbonGroup()
+        {
+            Template = (ControlTemplate)System.Windows.Markup.XamlReader.Parse(TemplateXaml);
+        }
     }
 
     public class RadButton : Button
@@ -257,10 +314,19 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// A PDF viewer; the stand-in shows nothing.
+    /// A PDF viewer; the stand-in renders no PDF and shows the name of its <see cref="DocumentSource"/>.
     /// </summary>
-    public class RadPdfViewer : Control
+    public class RadPdfViewer : ContentControl
     {
+        public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register(
+            nameof(DocumentSource), typeof(object), typeof(RadPdfViewer),
+            new PropertyMetadata(null, (d, e) => ((RadPdfViewer)d).Content = (e.NewValue as System.Uri)?.LocalPath ?? e.NewValue));
+
+        public object DocumentSource
+        {
+            get { return GetValue(DocumentSourceProperty); }
+            set { SetValue(DocumentSourceProperty, value); }
+        }
     }
 
     internal static class LogicalChildrenHelper
