@@ -90,15 +90,28 @@ namespace MITALOR.ViewModel
       firePropertyChangedEvent( "WaitingVisibility" );
     }
     public void OnCalculated( object sender, IResults result )
-    { firePropertyChangedEvent( "ValidationMessages" ); }
+    {
+      // The waiting text is hidden again once the run is over, as the status bar does with its
+      // progress bar.
+      WaitingVisibility= Visibility.Hidden;
+      firePropertyChangedEvent( "WaitingVisibility" );
+      firePropertyChangedEvent( "ValidationMessages" );
+    }
     public void OnCleared( object sender, EventArgs e )
-    { firePropertyChangedEvent( "ValidationMessages" ); }
+    {
+      WaitingVisibility= Visibility.Hidden;
+      firePropertyChangedEvent( "WaitingVisibility" );
+      firePropertyChangedEvent( "ValidationMessages" );
+    }
     //-- Public -------------------------------------------------------------
     public void ModelPropertyChanged( object sender, PropertyChangedEventArgs e )
     {
       switch (e.PropertyName)
       {
-        case "IModel":                firePropertyChangedEvent( "Position" ); break;
+        case "IModel":                firePropertyChangedEvent( "Position" );
+                                      // Another position has other messages; the list is re-read
+                                      // even when no calculation follows the selection.
+                                      firePropertyChangedEvent( "ValidationMessages" ); break;
         case "Common.DesignCode":     firePropertyChangedEvent( "DesignCode_Index" ); break;
         case "Fastener1":
         case "PrecastEL1.Cnom":
