@@ -21,11 +21,22 @@ namespace MITALOR.Windows.Controls
 		}
 
 		/// <summary>
-		/// Both buttons only close the window; no selection is returned here.
+		/// Closes the window. The button's command (cmdCalcSelectedItem, bound in the XAML) runs after
+		/// this handler, as WPF runs a button's Click handlers first, and applies the selected anchor.
 		/// </summary>
 		private void SelectButton_Click(object sender, RoutedEventArgs e)
 		{
 			this.Close();
+		}
+
+		/// <summary>
+		/// The columns are made from the properties of the rows; the utilisation column takes its
+		/// header from the view model.
+		/// </summary>
+		private void gridView_AutoGeneratingColumn(object sender, DataGridAutoGeneratingColumnEventArgs e)
+		{
+			if (e.PropertyName == nameof(AnchorMxL.Util))
+				e.Column.Header = ((MultiDesignViewModel)DataContext).UtilisationHeader;
 		}
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)

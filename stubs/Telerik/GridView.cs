@@ -1,60 +1,60 @@
-// Stand-in for Telerik UI for WPF: the data grid (DataControl, RadGridView).
+// Stand-in for Telerik UI for WPF: the data grid (DataControl, RadGridView), on the WPF DataGrid.
 using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using Telerik.Windows.Data;
 
 namespace Telerik.Windows.Controls
 {
     /// <summary>
-    /// A control over data items with one selected item. Setting <see cref="SelectedItem"/> to another
-    /// value raises the bubbling <see cref="SelectionChangedEvent"/> from the control.
+    /// Telerik's base of data controls; only its selection event is used. It is the WPF selector's
+    /// SelectionChanged event, which the grid raises (bubbling) when its selection changes.
     /// </summary>
-    public abstract class DataControl : Control
+    public static class DataControl
     {
-        public static readonly RoutedEvent SelectionChangedEvent = EventManager.RegisterRoutedEvent(
-            "SelectionChanged", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(DataControl));
-
-        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
-            nameof(SelectedItem), typeof(object), typeof(DataControl),
-            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnSelectedItemChanged));
-
-        public object SelectedItem
-        {
-            get { return GetValue(SelectedItemProperty); }
-            set { SetValue(SelectedItemProperty, value); }
-        }
-
-        private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
-        {
-            var control = (DataControl)d;
-            control.RaiseEvent(new RoutedEventArgs(SelectionChangedEvent, control));
-        }
+        public static readonly RoutedEvent SelectionChangedEvent = Selector.SelectionChangedEvent;
     }
 
     /// <summary>
-    /// The data grid: rows in <see cref="Items"/>, grouped by <see cref="GroupDescriptors"/> (see
-    /// <see cref="DataItemCollection"/>). The stand-in draws nothing.
+    /// The data grid: a WPF DataGrid (rows from ItemsSource, SelectedItem, columns). Each of its
+    /// <see cref="GroupDescriptors"/> groups the rows through the group descriptions of the items'
+    /// collection view (<see cref="ItemsControl.Items"/>); a descriptor names no member, so it puts all
+    /// rows into one group (key null). The plain grid draws no group headers and shows the rows in order.
     /// </summary>
-    public class RadGridView : DataControl
+    public class RadGridView : DataGrid
     {
         public RadGridView()
         {
             GroupDescriptors = new ObservableCollection<GroupDescriptor>();
-            Items = new DataItemCollection(GroupDescriptors);
+            GroupDescriptors.CollectionChanged += (sender, e) =>
+            {
+                Items.GroupDescriptions.Clear();
+                foreach (GroupDescriptor descriptor in GroupDescriptors)
+                    Items.GroupDescriptions.Add(new OneGroupDescription());
+            };
         }
 
         public ObservableCollection<GroupDescriptor> GroupDescriptors { get; }
 
-        public DataItemCollection Items { get; }
-
         /// <summary>
-        /// Marks a group of <see cref="DataItemCollection.Groups"/> as expanded; any other value is ignored.
+        /// The plain grid has no group headers, so no group is ever collapsed: there is nothing to expand.
         /// </summary>
         public void ExpandGroup(IGroup group)
         {
-            if (group is ItemGroup itemGroup && Items.Groups.Contains(group))
-                itemGroup.IsExpanded = true;
+        }
+
+        /// <summary>
+        /// Gives every row the same group name (null).
+        /// </summary>
+        private sealed class OneGroupDescription : GroupDescription
+        {
+            public override object GroupNameFromItem(object item, int level, CultureInfo culture)
+            {
+                return null;
+            }
         }
     }
 }
