@@ -38,7 +38,7 @@ namespace MITALOR.MergedReport
         }
 
         public string MRTitle { get { return GeneralResource.MergedReportTitle; } }
-        public string MRHint { get { return m_sHint; } set { m_sHint = value; } }
+        public string MRHint { get { return m_sHint; } set { m_sHint = value; firePropertyChangedEvent("MRHint"); } }
         public string ProjectLabel { get { return GeneralResource.Project; } }
         public string PDFReportLabel { get { return MenuResource.BtNamePDFOutput; } }
         public string XPSReportLabel { get { return MenuResource.BtNameXPSOutput; } }
