@@ -20,16 +20,20 @@ namespace devDept.Eyeshot
     /// The CAD control: a WPF control that owns the model (entities, layers, materials, text
     /// styles) and the viewports that would show it. Nothing is rendered: when WPF renders the
     /// control, and when a viewport is written to an image, <see cref="DrawViewport"/> is called
-    /// for each viewport so the layer logic of derived classes runs; images are blank.
+    /// for each viewport so the layer logic of derived classes runs; images are blank. When the
+    /// control is loaded it shows the application's push buttons of each viewport's tool bars (one
+    /// row per tool bar) as plain WPF buttons, see <see cref="ToolBarButton"/>.
     /// </summary>
     public class Model : System.Windows.Controls.Control, IDisposable
     {
         private bool handleCreated;
+        private System.Windows.Controls.StackPanel toolBarPanel;
 
         public Model()
         {
             Viewports = new ViewportList(this);
             Loaded += (sender, e) => CreateControl();
+            Loaded += (sender, e) => ShowToolBars();
         }
 
         public actionType ActionMode { get; set; }
@@ -86,6 +90,44 @@ namespace devDept.Eyeshot
         public void DoWork(WorkUnit workUnit)
         {
             workUnit.Run();
+        }
+
+        /// <summary>Shows the tool bars as they are now, in place of those shown before.</summary>
+        private void ShowToolBars()
+        {
+            if (toolBarPanel != null)
+                RemoveVisualChild(toolBarPanel);
+            toolBarPanel = new System.Windows.Controls.StackPanel();
+            foreach (Viewport viewport in Viewports)
+            {
+                foreach (ToolBar toolBar in viewport.ToolBars)
+                {
+                    var row = new System.Windows.Controls.StackPanel { Orientation = System.Windows.Controls.Orientation.Horizontal };
+                    foreach (ToolBarButton button in toolBar.Buttons.Where(b => b.IsShown))
+                        row.Children.Add(button.CreateButton());
+                    toolBarPanel.Children.Add(row);
+                }
+            }
+            AddVisualChild(toolBarPanel);
+            InvalidateMeasure();
+        }
+
+        protected override int VisualChildrenCount => toolBarPanel == null ? 0 : 1;
+
+        protected override System.Windows.Media.Visual GetVisualChild(int index) => toolBarPanel;
+
+        protected override System.Windows.Size MeasureOverride(System.Windows.Size constraint)
+        {
+            if (toolBarPanel == null)
+                return new System.Windows.Size();
+            toolBarPanel.Measure(constraint);
+            return toolBarPanel.DesiredSize;
+        }
+
+        protected override System.Windows.Size ArrangeOverride(System.Windows.Size arrangeBounds)
+        {
+            toolBarPanel?.Arrange(new System.Windows.Rect(toolBarPanel.DesiredSize));
+            return arrangeBounds;
         }
 
         /// <summary>Asks WPF to render the control again (which calls <see cref="DrawViewport"/>).</summary>

@@ -169,7 +169,10 @@ namespace devDept.Eyeshot
         }
     }
 
-    /// <summary>A tool bar of a viewport. Nothing is drawn, so it covers no point.</summary>
+    /// <summary>
+    /// A tool bar of a viewport. Its push buttons are shown by the model as plain WPF buttons, which
+    /// take their own clicks, so the view's mouse handling is told that the tool bar covers no point.
+    /// </summary>
     public class ToolBar
     {
         public enum positionType { HorizontalTopLeft, VerticalBottomRight }
@@ -193,13 +196,21 @@ namespace devDept.Eyeshot
         }
     }
 
-    /// <summary>A tool bar button; <see cref="EnabledProperty"/> can be bound.</summary>
+    /// <summary>
+    /// A tool bar button; <see cref="EnabledProperty"/> can be bound. A push button made by the
+    /// application is shown as a plain WPF button (<see cref="CreateButton"/>) whose click raises
+    /// <see cref="Click"/>; Eyeshot's own view buttons (Home, Zoom, ...) act on the drawn view and
+    /// separators are not shown.
+    /// </summary>
     public class ToolBarButton : FrameworkElement
     {
         public enum styleType { PushButton, Separator }
 
         public static readonly DependencyProperty EnabledProperty = DependencyProperty.Register(
             nameof(Enabled), typeof(bool), typeof(ToolBarButton), new PropertyMetadata(true));
+
+        public static readonly DependencyProperty ToolTipTextProperty = DependencyProperty.Register(
+            nameof(ToolTipText), typeof(string), typeof(ToolBarButton), new PropertyMetadata(null));
 
         protected ToolBarButton()
         {
@@ -209,6 +220,7 @@ namespace devDept.Eyeshot
         {
             Name = name;
             ToolTipText = toolTipText;
+            IsShown = style == styleType.PushButton;
         }
 
         public bool Enabled
@@ -217,11 +229,29 @@ namespace devDept.Eyeshot
             set { SetValue(EnabledProperty, value); }
         }
 
-        public string ToolTipText { get; set; }
+        public string ToolTipText
+        {
+            get { return (string)GetValue(ToolTipTextProperty); }
+            set { SetValue(ToolTipTextProperty, value); }
+        }
 
-#pragma warning disable CS0067 // a click needs a drawn tool bar
         public event EventHandler Click;
-#pragma warning restore CS0067
+
+        /// <summary>True for a push button made by the application.</summary>
+        internal bool IsShown { get; }
+
+        /// <summary>
+        /// A plain button showing <see cref="ToolTipText"/> (the image is left out), enabled as
+        /// <see cref="Enabled"/>; its click raises <see cref="Click"/>.
+        /// </summary>
+        internal System.Windows.Controls.Button CreateButton()
+        {
+            var button = new System.Windows.Controls.Button();
+            button.SetBinding(System.Windows.Controls.ContentControl.ContentProperty, new System.Windows.Data.Binding(nameof(ToolTipText)) { Source = this });
+            button.SetBinding(UIElement.IsEnabledProperty, new System.Windows.Data.Binding(nameof(Enabled)) { Source = this });
+            button.Click += (sender, e) => Click?.Invoke(this, EventArgs.Empty);
+            return button;
+        }
     }
 
     public class HomeToolBarButton : ToolBarButton { }
