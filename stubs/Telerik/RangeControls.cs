@@ -19,7 +19,7 @@ namespace Telerik.Windows.Controls
     {
         private const string TemplateXaml =
             "<ControlTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' TargetType='RangeBase'>" +
-            "<TextBox Text='{Binding Value, RelativeSource={RelativeSource TemplatedParent}, Mode=TwoWay}'/></ControlTemplate>";
+            "<TextBox Text='{Binding Value, RelativeSource={RelativeSource TemplatedParent}, Mode=TwoWay, UpdateSourceTrigger=PropertyChanged}'/></ControlTemplate>";
 
         static RadNumericUpDown()
         {

@@ -2,6 +2,7 @@
 // quick access toolbar and backstage), RadButton, RadDropDownButton, RadBusyIndicator and RadPdfViewer.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -106,10 +107,19 @@ namespace Telerik.Windows.Controls
     }
 
     /// <summary>
-    /// The backstage (application menu): a tab control of <see cref="RadRibbonBackstageItem"/>s.
+    /// The backstage (application menu): a tab control of <see cref="RadRibbonBackstageItem"/>s. It opens
+    /// on its first selectable item.
     /// </summary>
     public class RadRibbonBackstage : TabControl
     {
+        public RadRibbonBackstage()
+        {
+            Loaded += (sender, e) =>
+            {
+                if (SelectedItem is RadRibbonBackstageItem item && !item.IsSelectable)
+                    SelectedItem = Items.OfType<RadRibbonBackstageItem>().FirstOrDefault(i => i.IsSelectable);
+            };
+        }
     }
 
     /// <summary>
