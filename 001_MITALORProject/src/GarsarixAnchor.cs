@@ -303,6 +303,7 @@ namespace MITALOR.Project
                     case EAnchorType.OneM9883_A4_80_BOLT_A4: str += "1988 A4-80 (bolt A4-80)"; break;
                     case EAnchorType.OneM2D_FV: str = "1980-P FV"; break;
                     case EAnchorType.OneM2D_GV: str = "1980-P GV"; break;
+                    case EAnchorType.OneM2D_A4_80: str = "1980-P A4-80"; break;
                     default: return "";
                 }
                 str += " " + Thread;
