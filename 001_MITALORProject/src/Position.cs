@@ -549,9 +549,9 @@ namespace MITALOR.Project
 					var temp = XML.ParseEnum<Contracts.EAnchorType>(child.SelectSingleNode("AnchorType"), "value");
 					// The fastener type is taken from the child's tag name. Loading can therefore
 					// swap a coupler for an anchor and the reverse.
-					fastener1 = new PrecastCoupler(temp);
-					// These assign the field directly, so the loaded fastener gets no
-					// PropertyChanged forwarding and no "Fastener1" event is raised.
+					Fastener1 = new PrecastCoupler(temp);
+					// These assign through the setter, so the loaded fastener gets
+					// PropertyChanged forwarding and a "Fastener1" event is raised.
 					fastener1.SetXMLValues(child);
 					// Legacy MITALOR2 types (MITALOR2_T_150..MITALOR2_L_100) are mapped on load: the L types
 					// become MITALOR3_L_100, the T and U types MITALOR3_T_100. The original type is kept in Common.Remark.
@@ -574,7 +574,7 @@ namespace MITALOR.Project
 				}
 				else
 				{
-					fastener1 = new GarsarixAnchor();
+					Fastener1 = new GarsarixAnchor();
 					fastener1.SetXMLValues(child);
 				}
 
@@ -586,7 +586,7 @@ namespace MITALOR.Project
 				else
 				{
 					var temp = XML.ParseEnum<Contracts.EAnchorType>(child.SelectSingleNode("AnchorType"), "value");
-					fastener2 = new PrecastCoupler(temp);
+					Fastener2 = new PrecastCoupler(temp);
 					fastener2.SetXMLValues(child);
 					if (temp >= Contracts.EAnchorType.MITALOR2_T_150 && temp <= Contracts.EAnchorType.MITALOR2_L_100)
 					{

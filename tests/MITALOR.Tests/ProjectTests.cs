@@ -90,6 +90,13 @@ namespace MITALOR.Tests
             Assert.Equal("Hall 3", Elements.Root.Project.get_BP(0));
             Assert.Equal("P-17", Elements.Root.Project.PrNr);
             Assert.False(Elements.Root.Changed);
+
+            // the position read from the file forwards the changes of the fasteners it read
+            var stored = (IPosition)Elements.Root.RootComponent.List[0];
+            string changed = null;
+            stored.PropertyChanged += (s, e) => changed = e.PropertyName;
+            stored.Fastener1.Thread = "M20";
+            Assert.Equal("Fastener1.Thread", changed);
         }
 
         [Fact]
