@@ -173,10 +173,11 @@ namespace MITALOR.Project
 
         /// <summary>
         /// Fills every dimension and factor from a fixed table for the chosen type. The anchorType
-        /// field is not set here and keeps its initializer T3_100, whatever type is passed in.
+        /// field is set to the type passed in.
         /// </summary>
         public PrecastCoupler(EAnchorType type)
         {
+            anchorType = type;
             switch (type)
             {
                 // MITALOR 2
