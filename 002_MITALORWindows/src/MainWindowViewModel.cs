@@ -281,11 +281,12 @@ namespace MITALOR.Windows
         private bool LoadFile(string restorationFileName)
         {
             window.Cursor = Cursors.Wait;
+            IModel tempModel = null;
             try
             {
                 IViewController viewController = ApplicationServices.getService<IViewController>();
                 viewController.Enabled = false;
-                IModel tempModel = viewController.Model;
+                tempModel = viewController.Model;
                 // The model is detached while the root loads, so the view does not redraw
                 // half-loaded data; the load is expected to set a new model, and tempModel is
                 // restored only if it stays null.
@@ -346,6 +347,11 @@ namespace MITALOR.Windows
             }
             catch (Exception ex)
             {
+                IViewController failedController = ApplicationServices.getService<IViewController>();
+                if (failedController.Model == null)
+                    failedController.Model = tempModel;
+                failedController.Enabled = true;
+                failedController.Refresh();
                 MessageBox.Show(ex.Message);
                 window.Cursor = Cursors.Arrow;
                 return false;
