@@ -71,6 +71,7 @@ namespace MITALOR.Windows.Controls
         public InputControlBase()
         {
             Loaded += OnLoaded;
+            Unloaded += OnCultureDetach;
         }
 
         /// <summary>
@@ -125,7 +126,7 @@ namespace MITALOR.Windows.Controls
             else
                 DataContext = ViewModel;
             // Loaded can fire many times; the flag keeps the culture handler from being attached
-            // more than once. It is never detached.
+            // more than once. It is detached on Unloaded and attached again on the next Loaded.
             if (!m_cultureChangedAttached)
             {
                 Commands.CommandProvider.cmdCultureChange.Executed += new SellaVia.WPF.Controlls.LanguageChangeEventHandler(OnCultureChanged);
@@ -135,6 +136,15 @@ namespace MITALOR.Windows.Controls
         private void OnUnLoaded(object sender, RoutedEventArgs e)
         {
             DataContext = null;
+        }
+
+        private void OnCultureDetach(object sender, RoutedEventArgs e)
+        {
+            if (m_cultureChangedAttached)
+            {
+                Commands.CommandProvider.cmdCultureChange.Executed -= new SellaVia.WPF.Controlls.LanguageChangeEventHandler(OnCultureChanged);
+                m_cultureChangedAttached = false;
+            }
         }
 
         private void OnCultureChanged(object sender, CultureInfo newCulture, CultureInfo oldCulture)
