@@ -133,7 +133,7 @@ namespace MITALOR.Windows.Controls
                 Viewports[0].SetView(viewType.Isometric);
 
                 // Icon, labels and grid are hidden so the raster holds only the model. The finally
-                // block puts the icon and grid back.
+                // block puts them back.
                 Viewports[0].CoordinateSystemIcon.Visible = false;
                 Viewports[0].ShowLabels = false;
                 Viewports[0].Grid.Visible = false;
@@ -223,6 +223,7 @@ namespace MITALOR.Windows.Controls
                 Viewports[0].Size = size;
                 Viewports[0].CoordinateSystemIcon.Visible = true;
                 Viewports[0].Grid.Visible = true;
+                Viewports[0].ShowLabels = true;
 
                 Viewports[1].Camera = cam;
                 Viewports[0].SetView(cam.Rotation, cam.Target, cam.Distance, cam.ZoomFactor);
@@ -230,6 +231,7 @@ namespace MITALOR.Windows.Controls
 
                 Viewports[1].Size = size1;
                 Viewports[1].CoordinateSystemIcon.Visible = true;
+                Viewports[1].ShowLabels = true;
                 Viewports[1].Camera = cam1;
                 Viewports[1].SetView(cam1.Rotation, cam1.Target, cam1.Distance, cam1.ZoomFactor);
                 Viewports[1].Invalidate();
@@ -522,7 +524,7 @@ namespace MITALOR.Windows.Controls
                                     // other bits.
                                     if (result < 0 && (CopyEl1_FG1.Edges & glEdge.Left) == glEdge.Left)
                                         CopyEl1_FG1.Edges -= glEdge.Left;
-                                    else if (!((CopyEl1_FG1.Edges & glEdge.Left) == glEdge.Left))
+                                    else if (result >= 0 && !((CopyEl1_FG1.Edges & glEdge.Left) == glEdge.Left))
                                         CopyEl1_FG1.Edges += glEdge.Left;
 
                                     // CalculateTR is run with the edited copy before it replaces
@@ -537,7 +539,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl1_FG2.Edges & glEdge.Bottom) == glEdge.Bottom)
                                         CopyEl1_FG2.Edges -= glEdge.Bottom;
-                                    else if (!((CopyEl1_FG2.Edges & glEdge.Bottom) == glEdge.Bottom))
+                                    else if (result >= 0 && !((CopyEl1_FG2.Edges & glEdge.Bottom) == glEdge.Bottom))
                                         CopyEl1_FG2.Edges += glEdge.Bottom;
                                     Pos2Draw.PrecastEL1 = CopyEl1_FG2;
                                     break;
@@ -547,7 +549,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl1_FG3.Edges & glEdge.Right) == glEdge.Right)
                                         CopyEl1_FG3.Edges -= glEdge.Right;
-                                    else if (!((CopyEl1_FG3.Edges & glEdge.Right) == glEdge.Right))
+                                    else if (result >= 0 && !((CopyEl1_FG3.Edges & glEdge.Right) == glEdge.Right))
                                         CopyEl1_FG3.Edges += glEdge.Right;
                                     Pos2Draw.PrecastEL1 = CopyEl1_FG3;
                                     break;
@@ -557,7 +559,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl1_FG4.Edges & glEdge.Top) == glEdge.Top)
                                         CopyEl1_FG4.Edges -= glEdge.Top;
-                                    else if (!((CopyEl1_FG4.Edges & glEdge.Top) == glEdge.Top))
+                                    else if (result >= 0 && !((CopyEl1_FG4.Edges & glEdge.Top) == glEdge.Top))
                                         CopyEl1_FG4.Edges += glEdge.Top;
 
                                     Pos2Draw.PrecastEL1 = CopyEl1_FG4;
@@ -647,7 +649,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl2_FG4.Edges & glEdge.Left) == glEdge.Left)
                                         CopyEl2_FG4.Edges -= glEdge.Left;
-                                    else if (!((CopyEl2_FG4.Edges & glEdge.Left) == glEdge.Left))
+                                    else if (result >= 0 && !((CopyEl2_FG4.Edges & glEdge.Left) == glEdge.Left))
                                         CopyEl2_FG4.Edges += glEdge.Left;
 
                                     Pos2Draw.PrecastEL2 = CopyEl2_FG4;
@@ -658,7 +660,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl2_FG5.Edges & glEdge.Bottom) == glEdge.Bottom)
                                         CopyEl2_FG5.Edges -= glEdge.Bottom;
-                                    else if (!((CopyEl2_FG5.Edges & glEdge.Bottom) == glEdge.Bottom))
+                                    else if (result >= 0 && !((CopyEl2_FG5.Edges & glEdge.Bottom) == glEdge.Bottom))
                                         CopyEl2_FG5.Edges += glEdge.Bottom;
 
                                     Pos2Draw.PrecastEL2 = CopyEl2_FG5;
@@ -669,7 +671,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl2_FG6.Edges & glEdge.Right) == glEdge.Right)
                                         CopyEl2_FG6.Edges -= glEdge.Right;
-                                    else if (!((CopyEl2_FG6.Edges & glEdge.Right) == glEdge.Right))
+                                    else if (result >= 0 && !((CopyEl2_FG6.Edges & glEdge.Right) == glEdge.Right))
                                         CopyEl2_FG6.Edges += glEdge.Right;
 
                                     Pos2Draw.PrecastEL2 = CopyEl2_FG6;
@@ -680,7 +682,7 @@ namespace MITALOR.Windows.Controls
 
                                     if (result < 0 && (CopyEl2_FG7.Edges & glEdge.Top) == glEdge.Top)
                                         CopyEl2_FG7.Edges -= glEdge.Top;
-                                    else if (!((CopyEl2_FG7.Edges & glEdge.Top) == glEdge.Top))
+                                    else if (result >= 0 && !((CopyEl2_FG7.Edges & glEdge.Top) == glEdge.Top))
                                         CopyEl2_FG7.Edges += glEdge.Top;
 
                                     Pos2Draw.PrecastEL2 = CopyEl2_FG7;
