@@ -95,14 +95,19 @@ namespace MITALOR.Windows.Controls
 				viewportLayout1.Viewports[1].ToolBars[0].Position = devDept.Eyeshot.ToolBar.positionType.HorizontalTopLeft;
 
 				// Viewports 2 and 3 reuse the same list as viewport 1, so indexes 5 and 6 point to
-				// the same button objects and each extra += adds one more handler to them.
+				// the same button objects; each handler is removed before it is added so it stays
+				// subscribed once.
 				viewportLayout1.Viewports[2].ToolBars[0].Buttons = tool2D;
+				viewportLayout1.Viewports[2].ToolBars[0].Buttons[5].Click -= ApplyPushButtonClickEventHandler;
 				viewportLayout1.Viewports[2].ToolBars[0].Buttons[5].Click += ApplyPushButtonClickEventHandler;
+				viewportLayout1.Viewports[2].ToolBars[0].Buttons[6].Click -= CalculatePushButtonClickEventHandler;
 				viewportLayout1.Viewports[2].ToolBars[0].Buttons[6].Click += CalculatePushButtonClickEventHandler;
 				viewportLayout1.Viewports[2].ToolBars[0].Position = devDept.Eyeshot.ToolBar.positionType.VerticalBottomRight;
 
 				viewportLayout1.Viewports[3].ToolBars[0].Buttons = tool2D;
+				viewportLayout1.Viewports[3].ToolBars[0].Buttons[5].Click -= ApplyPushButtonClickEventHandler;
 				viewportLayout1.Viewports[3].ToolBars[0].Buttons[5].Click += ApplyPushButtonClickEventHandler;
+				viewportLayout1.Viewports[3].ToolBars[0].Buttons[6].Click -= CalculatePushButtonClickEventHandler;
 				viewportLayout1.Viewports[3].ToolBars[0].Buttons[6].Click += CalculatePushButtonClickEventHandler;
 				viewportLayout1.Viewports[3].ToolBars[0].Position = devDept.Eyeshot.ToolBar.positionType.VerticalBottomRight;
 				viewportLayout1.setCalcButtonBinding();
