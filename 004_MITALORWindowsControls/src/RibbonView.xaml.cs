@@ -190,8 +190,11 @@ namespace MITALOR.Windows.Controls
             // The handler hides the busy indicator after a pause of 1.5 seconds.
             bgUpdateSearch.UpdateSearchCompleted += (o, e1) =>
             {
-                Thread.Sleep(1500);
-                WaitingUpdate.Visibility = Visibility.Hidden;
+                Dispatcher.BeginInvoke(new Action(async () =>
+                {
+                    await System.Threading.Tasks.Task.Delay(1500);
+                    WaitingUpdate.Visibility = Visibility.Hidden;
+                }));
             };
             bgUpdateSearch.Start("MITALOR");
         }
