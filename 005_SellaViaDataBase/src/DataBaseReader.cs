@@ -384,8 +384,7 @@ namespace SellaVia.DataBase
             return Query(cmd => cmd.CommandText = query);
         }
         /// <summary>
-        /// The reader is returned after the finally block has run, so with KeepOpen false the
-        /// connection is already closed and the reader cannot be read; set KeepOpen first.
+        /// With KeepOpen false, the connection is closed when the returned reader is closed.
         /// </summary>
         public IDataReader Query(Action<IDbCommand> commandSetupCallback)
         {
@@ -401,7 +400,7 @@ namespace SellaVia.DataBase
 
                 OleDbCommand result = conn.CreateCommand();
                 commandSetupCallback(result);
-                retVal =  result.ExecuteReader();
+                retVal = keepOpen ? result.ExecuteReader() : result.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception e)
             {
@@ -411,7 +410,7 @@ namespace SellaVia.DataBase
             }
             finally
             {
-                if (!keepOpen)
+                if (!keepOpen && retVal == null)
                     conn.Close();
             }
 
