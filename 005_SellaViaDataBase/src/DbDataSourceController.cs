@@ -141,9 +141,8 @@ namespace SellaVia.DataBase
 
                 IDbCommand result = m_source.CreateCommand();
                 commandSetupCallback(result);
-                // The reader is returned after the finally block runs, so with KeepOpen false its
-                // connection is already closed; set KeepOpen before calling.
-                retVal = result.ExecuteReader();
+                // With KeepOpen false the connection is closed when the returned reader is closed.
+                retVal = KeepOpen ? result.ExecuteReader() : result.ExecuteReader(CommandBehavior.CloseConnection);
             }
             catch (Exception)
             {
@@ -151,7 +150,7 @@ namespace SellaVia.DataBase
             }
             finally
             {
-                if (!KeepOpen)
+                if (!KeepOpen && retVal == null)
                     m_source.Close();
             }
 
