@@ -37,10 +37,10 @@ namespace MITALOR.MergedReport
         }
 
         /// <summary>
-        /// This constructor creates no viewport, so drawing, reading blocks or disposing through it
-        /// does nothing or throws.
+        /// This constructor creates the viewport like the parameterless one and sets the position
+        /// to draw.
         /// </summary>
-        public GraphicImagen(IPosition pos)
+        public GraphicImagen(IPosition pos) : this()
         {
             Pos2draw = pos;
         }
