@@ -140,11 +140,24 @@ namespace MITALOR.MergedReport
             if (reg != null)
             {
                 reg.iterate();
+                e.Cancel = reg.m_backgroundWorker.CancellationPending;
             }
         }
 
         private void OnRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                args.ProgressValue = 100;
+                args.PosNr = "";
+                OnProgressEnd(args);
+                if (Application.Current != null && Application.Current.MainWindow != null)
+                    Application.Current.MainWindow.Cursor = Cursors.Arrow;
+                rg.Clear();
+                if (e.Error != null)
+                    SellaVia.Log.LogWriter.Write(SellaVia.Log.ELogType.Error, e.Error);
+                return;
+            }
             MergePosReports();
             args.ProgressValue = 100;
             args.PosNr = "";
