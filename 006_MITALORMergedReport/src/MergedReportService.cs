@@ -203,6 +203,7 @@ namespace MITALOR.MergedReport
                     // disposed.
                     Controler.CreateMergedReport();
                     Controler.Dispose();
+                    fireProgressEndEvent();
                 }
             }
             catch (Exception)
