@@ -74,8 +74,8 @@ namespace MITALOR.Windows.Commands
 
         public void Execute(StructureElement parameter)
         {
-            // Silence is a one-shot flag: it is cleared only on the replace path, so a set flag
-            // survives an Add and suppresses the next prompt.
+            // Silence is a one-shot flag: it is cleared after the next apply, whether it
+            // replaces or adds.
             if (m_elementService.Constains(parameter))
             {
                 if (m_bSilence)
@@ -97,6 +97,7 @@ namespace MITALOR.Windows.Commands
             {
                 // New elements are added without confirmation regardless of the silence flag.
                 m_elementService.Add(parameter);
+                m_bSilence = false;
             }
         }
 
