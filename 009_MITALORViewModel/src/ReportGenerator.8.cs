@@ -35,7 +35,7 @@ namespace MITALOR.ViewModel
             sb.Append("</Bold>");
             sb.Append("</Span>");
             sb.Append("<Span >");
-            sb.Append(string.Format("({0}: {1}, {2}: {3})", Resources.GeneralResource.Position, pos2report.Name, Resources.GeneralResource.RSCount, pos2report.Common.Count));
+            sb.Append(string.Format("({0}: {1}, {2}: {3})", Resources.GeneralResource.Position, System.Security.SecurityElement.Escape(pos2report.Name), Resources.GeneralResource.RSCount, pos2report.Common.Count));
             sb.Append("</Span>");
             sb.Append("</Paragraph>");
 
