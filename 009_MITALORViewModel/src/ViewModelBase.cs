@@ -81,19 +81,19 @@ namespace MITALOR.ViewModel
     #region ---- Methoden ----
     protected bool IsValidIndex(int value, int max)
     {
-      // The upper bound is inclusive, so the list and array overloads accept an index equal to
-      // Count or Length, one past the last element.
+      // The upper bound is inclusive, so the list and array overloads pass the index of the
+      // last element.
       return (value >= 0) && (value <= max);
     }
 
     protected bool IsValidIndex1(int value, System.Collections.IList list)
     {
-      return this.IsValidIndex(value, list.Count);
+      return this.IsValidIndex(value, list.Count - 1);
     }
 
     protected bool IsValidIndex2(int value, Array array)
     {
-      return this.IsValidIndex(value, array.Length);
+      return this.IsValidIndex(value, array.Length - 1);
     }
 
     protected T getService<T>() where T : class, IService
