@@ -287,12 +287,14 @@ namespace MITALOR.Calculation
 
                 if (Position.Fastener1.AnchorType == EAnchorType.UD_Standard_Type || Position.Fastener1.AnchorType == EAnchorType.UD_Weld_Type ||
                     Position.Fastener2.AnchorType == EAnchorType.UD_Standard_Type || Position.Fastener2.AnchorType == EAnchorType.UD_Weld_Type ||
-                    Position.Fastener1.AnchorType == EAnchorType.HammerSchraube || Position.Fastener2.AnchorType == EAnchorType.HammerSchraube)
+                    Position.Fastener1.AnchorType == EAnchorType.HammerSchraube || Position.Fastener2.AnchorType == EAnchorType.HammerSchraube ||
+                    Position.Fastener1.AnchorType == EAnchorType.HK_HCR_Kalotte || Position.Fastener2.AnchorType == EAnchorType.HK_HCR_Kalotte)
                     Vx = 0;
 
                 if (Position.Fastener1.AnchorType == EAnchorType.UD_Kipp_Type || Position.Fastener1.AnchorType == EAnchorType.UD_Weld_Kipp_Type ||
                     Position.Fastener2.AnchorType == EAnchorType.UD_Kipp_Type || Position.Fastener2.AnchorType == EAnchorType.UD_Weld_Kipp_Type ||
-                    Position.Fastener1.AnchorType == EAnchorType.Gewindebuchse || Position.Fastener2.AnchorType == EAnchorType.Gewindebuchse)
+                    Position.Fastener1.AnchorType == EAnchorType.Gewindebuchse || Position.Fastener2.AnchorType == EAnchorType.Gewindebuchse ||
+                    Position.Fastener1.AnchorType == EAnchorType.MITALOR_WIRE_b || Position.Fastener2.AnchorType == EAnchorType.MITALOR_WIRE_b)
                     Vz = 0;
 
                 double gap = Position.PrecastEL2.Gap[Linear.mm];

@@ -142,6 +142,14 @@ namespace MITALOR.Tests
             List<IGarsarixAnchor> none = null;
             core.MultiDesign(available, ref none, ref results, ref screwClasses, ref utilisation);
             Assert.Empty(none);
+
+            // a coupler with a spherical head takes no Vx in multi-design, as in the calculation
+            position.Loads.Nd[Pointload.kN] = 5;
+            position.Loads.Vx[Pointload.kN] = 1000;
+            position.Fastener1.AnchorType = EAnchorType.HK_HCR_Kalotte;
+            List<IGarsarixAnchor> sphericalHead = null;
+            core.MultiDesign(available, ref sphericalHead, ref results, ref screwClasses, ref utilisation);
+            Assert.NotEmpty(sphericalHead);
         }
     }
 }
