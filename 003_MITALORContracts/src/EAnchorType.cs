@@ -38,51 +38,51 @@ namespace MITALOR.Contracts
         // = MITALOR3_T_100 (0), MITALOR3 T-100 HDG coupler
         T3_100 = MITALOR3_T_100,                            // PrecastCoupler.cs
         ArtikelNr1 = MITALOR3_T_100,                        // RibbonViewModel.cs
-        HEKT = MITALOR3_T_100,                              // ReportGenerator.3.cs
+        HEKT = MITALOR3_T_100,                              // ReportGenerator.MITALORInputs.cs
         MITALOR3T100 = MITALOR3_T_100,                      // Graphic3DViewportLayoutBase.cs
         UD_Kipp_Type = MITALOR3_T_100,                      // CalculationDIBt.cs
 
         // = MITALOR3_L_100 (1), MITALOR3 L-100 HDG coupler
         L3_100 = MITALOR3_L_100,                            // PrecastCoupler.cs
         ArtikelNr2 = MITALOR3_L_100,                        // RibbonViewModel.cs
-        T = MITALOR3_L_100,                                 // ReportGenerator.2.cs
-        HEKL = MITALOR3_L_100,                              // ReportGenerator.3.cs
+        T = MITALOR3_L_100,                                 // ReportGenerator.GARSARIXInputs.cs
+        HEKL = MITALOR3_L_100,                              // ReportGenerator.MITALORInputs.cs
         MITALOR3L150 = MITALOR3_L_100,                      // Graphic3DViewportLayoutBase.cs
         UD_Standard_Type = MITALOR3_L_100,                  // CalculationDIBt.cs
 
         // = MITALOR3_T_100_A4 (2), MITALOR3 T-100 A4 coupler
         T3_100_A4 = MITALOR3_T_100_A4,                      // PrecastCoupler.cs
         ArtikelNr3 = MITALOR3_T_100_A4,                     // RibbonViewModel.cs
-        SETMAX = MITALOR3_T_100_A4,                         // ReportGenerator.3.cs
+        SETMAX = MITALOR3_T_100_A4,                         // ReportGenerator.MITALORInputs.cs
         MITALOR3L100 = MITALOR3_T_100_A4,                   // Graphic3DViewportLayoutBase.cs
         UD_Weld_Kipp_Type = MITALOR3_T_100_A4,              // CalculationDIBt.cs
 
         // = MITALOR3_L_100_A4 (3), MITALOR3 L-100 A4 coupler
         L3_100_A4 = MITALOR3_L_100_A4,                      // PrecastCoupler.cs
         ArtikelNr4 = MITALOR3_L_100_A4,                     // RibbonViewModel.cs
-        TA = MITALOR3_L_100_A4,                             // ReportGenerator.2.cs
-        RHEKL = MITALOR3_L_100_A4,                          // ReportGenerator.3.cs
+        TA = MITALOR3_L_100_A4,                             // ReportGenerator.GARSARIXInputs.cs
+        RHEKL = MITALOR3_L_100_A4,                          // ReportGenerator.MITALORInputs.cs
         MITALOR3L200 = MITALOR3_L_100_A4,                   // Graphic3DViewportLayoutBase.cs
         UD_Weld_Type = MITALOR3_L_100_A4,                   // CalculationDIBt.cs
 
         // = MITALOR2_T_150 (4), MITALOR2 T-150 coupler (legacy, M20)
         T2_150 = MITALOR2_T_150,                            // PrecastCoupler.cs
         ArtikelNr5 = MITALOR2_T_150,                        // RibbonViewModel.cs
-        RUD = MITALOR2_T_150,                               // ReportGenerator.3.cs
+        RUD = MITALOR2_T_150,                               // ReportGenerator.MITALORInputs.cs
         MITALOR2T150 = MITALOR2_T_150,                      // Graphic3DViewportLayoutBase.cs
         Gewindebuchse = MITALOR2_T_150,                     // CalculationDIBt.cs
 
         // = MITALOR2_L_150 (5), MITALOR2 L-150 coupler (legacy, M20)
         L2_150 = MITALOR2_L_150,                            // PrecastCoupler.cs
         ArtikelNr6 = MITALOR2_L_150,                        // RibbonViewModel.cs
-        HEKTA = MITALOR2_L_150,                             // ReportGenerator.3.cs
+        HEKTA = MITALOR2_L_150,                             // ReportGenerator.MITALORInputs.cs
         MITALOR2L150 = MITALOR2_L_150,                      // Graphic3DViewportLayoutBase.cs
         HammerSchraube = MITALOR2_L_150,                    // CalculationDIBt.cs
 
         // = MITALOR2_U_150 (6), MITALOR2 U-150 coupler (legacy, M20)
         U2_150 = MITALOR2_U_150,                            // PrecastCoupler.cs
         ArtikelNr7 = MITALOR2_U_150,                        // RibbonViewModel.cs
-        HEKT3 = MITALOR2_U_150,                             // ReportGenerator.3.cs
+        HEKT3 = MITALOR2_U_150,                             // ReportGenerator.MITALORInputs.cs
         MITALOR2U150 = MITALOR2_U_150,                      // Graphic3DViewportLayoutBase.cs
 
         // = MITALOR2_T_100 (7), MITALOR2 T-100 coupler (legacy)
@@ -102,9 +102,9 @@ namespace MITALOR.Contracts
         ArtikelNr10 = TFIXX_GV,                             // RibbonViewModel.cs
         TFIXXA = TFIXX_GV,                                  // CalculationGARSARIX.cs
         BOLT_1 = TFIXX_GV,                                  // ReportGenerator.cs
-        TFixxGV = TFIXX_GV,                                 // ReportGenerator.2.cs
-        HIT_V = TFIXX_GV,                                   // ReportGenerator.5.cs
-        highLoadPlasticAnchor = TFIXX_GV,                   // ReportGenerator.6.cs
+        TFixxGV = TFIXX_GV,                                 // ReportGenerator.GARSARIXInputs.cs
+        HIT_V = TFIXX_GV,                                   // ReportGenerator.GARSARIXProofDetails.cs
+        highLoadPlasticAnchor = TFIXX_GV,                   // ReportGenerator.GARSARIXProofDetailsEC2.cs
         HDB = TFIXX_GV,                                     // Graphic3DViewportLayoutBase.cs
         HBS_EL = TFIXX_GV,                                  // MultiDesignViewModel.cs
 
@@ -113,7 +113,7 @@ namespace MITALOR.Contracts
         ArtikelNr11 = TFIXX_A4,                             // RibbonViewModel.cs
         TFIXXA4 = TFIXX_A4,                                 // CalculationGARSARIX.cs
         BOLT_2 = TFIXX_A4,                                  // ReportGenerator.cs
-        TFixxA4 = TFIXX_A4,                                 // ReportGenerator.2.cs
+        TFixxA4 = TFIXX_A4,                                 // ReportGenerator.GARSARIXInputs.cs
         HDBC = TFIXX_A4,                                    // Graphic3DViewportLayoutBase.cs
 
         // = BOLT_1988_GV (11), GARSARIX 1988 GV
@@ -121,7 +121,7 @@ namespace MITALOR.Contracts
         ArtikelNr12 = BOLT_1988_GV,                         // RibbonViewModel.cs
         IBA = BOLT_1988_GV,                                 // CalculationGARSARIX.cs
         BOLT_3 = BOLT_1988_GV,                              // ReportGenerator.cs
-        A1988GV = BOLT_1988_GV,                             // ReportGenerator.2.cs
+        A1988GV = BOLT_1988_GV,                             // ReportGenerator.GARSARIXInputs.cs
         HLC = BOLT_1988_GV,                                 // Graphic3DViewportLayoutBase.cs
 
         // = BOLT_1988_FV (12), GARSARIX 1988 FV
@@ -129,7 +129,7 @@ namespace MITALOR.Contracts
         ArtikelNr13 = BOLT_1988_FV,                         // RibbonViewModel.cs
         IBAplus = BOLT_1988_FV,                             // CalculationGARSARIX.cs
         BOLT_4 = BOLT_1988_FV,                              // ReportGenerator.cs
-        A1988FV = BOLT_1988_FV,                             // ReportGenerator.2.cs
+        A1988FV = BOLT_1988_FV,                             // ReportGenerator.GARSARIXInputs.cs
         HLD = BOLT_1988_FV,                                 // Graphic3DViewportLayoutBase.cs
 
         // = BOLT_1988_A4_80 (13), GARSARIX 1988 A4-80 (bolt 8.8 FV)
@@ -137,7 +137,7 @@ namespace MITALOR.Contracts
         ArtikelNr14 = BOLT_1988_A4_80,                      // RibbonViewModel.cs
         IBAA4 = BOLT_1988_A4_80,                            // CalculationGARSARIX.cs
         BOLT_5 = BOLT_1988_A4_80,                           // ReportGenerator.cs
-        A1988A480 = BOLT_1988_A4_80,                        // ReportGenerator.2.cs
+        A1988A480 = BOLT_1988_A4_80,                        // ReportGenerator.GARSARIXInputs.cs
         HLC_O = BOLT_1988_A4_80,                            // Graphic3DViewportLayoutBase.cs
 
         // = BOLT_1988_A4_80_BOLT_A4 (14), GARSARIX 1988 A4-80 (bolt A4-80)
@@ -145,7 +145,7 @@ namespace MITALOR.Contracts
         ArtikelNr15 = BOLT_1988_A4_80_BOLT_A4,              // RibbonViewModel.cs
         IBAA4plus = BOLT_1988_A4_80_BOLT_A4,                // CalculationGARSARIX.cs
         BOLT_6 = BOLT_1988_A4_80_BOLT_A4,                   // ReportGenerator.cs
-        A1988A480_B = BOLT_1988_A4_80_BOLT_A4,              // ReportGenerator.2.cs
+        A1988A480_B = BOLT_1988_A4_80_BOLT_A4,              // ReportGenerator.GARSARIXInputs.cs
         HLC_O_V = BOLT_1988_A4_80_BOLT_A4,                  // Graphic3DViewportLayoutBase.cs
 
         // = PLATE_1980_GV (15), GARSARIX 1980-P GV
@@ -153,7 +153,7 @@ namespace MITALOR.Contracts
         ArtikelNr16 = PLATE_1980_GV,                        // RibbonViewModel.cs
         IBAW = PLATE_1980_GV,                               // CalculationGARSARIX.cs
         BOLT_7 = PLATE_1980_GV,                             // ReportGenerator.cs
-        A1980GV = PLATE_1980_GV,                            // ReportGenerator.2.cs
+        A1980GV = PLATE_1980_GV,                            // ReportGenerator.GARSARIXInputs.cs
         HSKB_Ring = PLATE_1980_GV,                          // Graphic3DViewportLayoutBase.cs
 
         // = PLATE_1980_FV (16), GARSARIX 1980-P FV
@@ -161,7 +161,7 @@ namespace MITALOR.Contracts
         ArtikelNr17 = PLATE_1980_FV,                        // RibbonViewModel.cs
         IBAWplus = PLATE_1980_FV,                           // CalculationGARSARIX.cs
         BOLT_8 = PLATE_1980_FV,                             // ReportGenerator.cs
-        A1980FV = PLATE_1980_FV,                            // ReportGenerator.2.cs
+        A1980FV = PLATE_1980_FV,                            // ReportGenerator.GARSARIXInputs.cs
         HSKB = PLATE_1980_FV,                               // Graphic3DViewportLayoutBase.cs
 
         // = PLATE_1980_A4_80 (17), GARSARIX 1980-P A4-80
@@ -169,7 +169,7 @@ namespace MITALOR.Contracts
         ArtikelNr18 = PLATE_1980_A4_80,                     // RibbonViewModel.cs
         IBAWA4 = PLATE_1980_A4_80,                          // CalculationGARSARIX.cs
         BOLT_9 = PLATE_1980_A4_80,                          // ReportGenerator.cs
-        A1980A480 = PLATE_1980_A4_80,                       // ReportGenerator.2.cs
+        A1980A480 = PLATE_1980_A4_80,                       // ReportGenerator.GARSARIXInputs.cs
         HSKB_Lit = PLATE_1980_A4_80,                        // Graphic3DViewportLayoutBase.cs
 
         // Names of products this program does not have (Graphic3DViewportLayout.cs). They get
