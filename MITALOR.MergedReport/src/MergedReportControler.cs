@@ -279,10 +279,10 @@ namespace MITALOR.MergedReport
             XpsDocumentWriter docWriter = XpsDocument.CreateXpsDocumentWriter(mergedDocument);
             FixedDocumentSequence fds = new FixedDocumentSequence();
  
-            // DDD doubles per document and adds one progress point once it reaches 1: with 20
-            // documents it starts at 0.5, so every document from the first adds a point, and the
-            // merge can push progress past 100 before the end event sets it to 100.
-            double DDD = 10.0 / sourceDocuments.Count;
+            // progressShare doubles per document and adds one progress point once it reaches 1:
+            // with 20 documents it starts at 0.5, so every document from the first adds a point,
+            // and the merge can push progress past 100 before the end event sets it to 100.
+            double progressShare = 10.0 / sourceDocuments.Count;
 
 
             foreach (XpsDocument originalDocument in sourceDocuments)
@@ -305,8 +305,8 @@ namespace MITALOR.MergedReport
                     }
                     doc.Close();
                     // progress
-                    DDD = DDD + DDD;
-                    if (DDD >= 1)
+                    progressShare = progressShare + progressShare;
+                    if (progressShare >= 1)
                     {
                         args.ProgressValue += 1;
                         OnProgressChanged(args);
@@ -331,7 +331,7 @@ namespace MITALOR.MergedReport
             }
 
             PdfDocument mergedDocument = new PdfDocument();
-            double DDD = 10.0 / tempnamelist.Count;
+            double progressShare = 10.0 / tempnamelist.Count;
             for (int i = 0; i < sourceDocuments.Count; i++)
             {
                 try

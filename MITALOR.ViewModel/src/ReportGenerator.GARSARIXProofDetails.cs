@@ -392,12 +392,11 @@ namespace MITALOR.ViewModel
                     }
                     // A negative thickness stands for an unbounded member and is printed as an
                     // infinity sign instead of a number.
-                    string Tmptmp;
+                    string h;
                     if (thickness >= 0)
-                        Tmptmp = thickness.ToString("0.0", invC);
+                        h = thickness.ToString("0.0", invC);
                     else
-                        Tmptmp = "∞";
-                    string h = Tmptmp;
+                        h = "∞";
                     row = new List<string>(){String.Format("{0}",SymbolCodes.psi + Subscript("h,sp", "", false)),String.Format("= min [(h / h{0}){1};  (2.0 * h{2} / h{0}){1}]",
                                             Subscript("min", "", false), Superscript("2/3", "", false), Subscript("ef", "", false))};
 
@@ -1198,12 +1197,11 @@ namespace MITALOR.ViewModel
                     else
                         thEFF = Double.MaxValue;
                     var hmax = thEFF;
-                    string Tmptmp;
+                    string h;
                     if (thickness >= 0)
-                        Tmptmp = thickness.ToString("0.0", invC);
+                        h = thickness.ToString("0.0", invC);
                     else
-                        Tmptmp = "∞";
-                    string h = Tmptmp;
+                        h = "∞";
                     // The lever d is the smallest of the member depth minus es, twice c1 and twice
                     // hef, and z is 0.85 * d. For example, h = 200, es = 31, c1 = 150 and hef =
                     // 100 give d = min[169; 300; 200] = 169 and z = 143.65.
