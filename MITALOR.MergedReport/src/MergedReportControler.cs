@@ -146,25 +146,19 @@ namespace MITALOR.MergedReport
 
         private void OnRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Error != null || e.Cancelled)
-            {
-                args.ProgressValue = 100;
-                args.PosNr = "";
-                OnProgressEnd(args);
-                if (Application.Current != null && Application.Current.MainWindow != null)
-                    Application.Current.MainWindow.Cursor = Cursors.Arrow;
-                rg.Clear();
-                if (e.Error != null)
-                    SellaVia.Log.LogWriter.Write(SellaVia.Log.ELogType.Error, e.Error);
-                return;
-            }
-            MergePosReports();
+            // A failed or cancelled run merges and shows nothing; an error is logged.
+            bool completed = e.Error == null && !e.Cancelled;
+            if (completed)
+                MergePosReports();
+            else if (e.Error != null)
+                SellaVia.Log.LogWriter.Write(SellaVia.Log.ELogType.Error, e.Error);
             args.ProgressValue = 100;
             args.PosNr = "";
             OnProgressEnd(args);
 
             Application.Current.MainWindow.Cursor = Cursors.Arrow;
-            rg.showReport();
+            if (completed)
+                rg.showReport();
             rg.Clear();
         }
 

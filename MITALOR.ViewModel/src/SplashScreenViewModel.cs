@@ -113,7 +113,7 @@ namespace MITALOR.ViewModel
 			{
 				// Out of range values are ignored silently, so the index stays -1 until a valid
 				// one is set.
-				if (IsValidIndex(value, countries.Count - 1))
+				if (IsValidIndex1(value, countries))
 				{
 					// Raises the change only for a real change, so rebinding the same index
 					// notifies nobody.
@@ -230,7 +230,7 @@ namespace MITALOR.ViewModel
 		public bool Start()
 		{
 			// Returns false and stores nothing when no valid language is selected.
-			if (IsValidIndex(SelectedCountryIndex, countries.Count - 1))
+			if (IsValidIndex1(SelectedCountryIndex, countries))
 			{
 				CultureInfo newCultureInfo = countries[selectedCountryIndex].CultureInfo;
 

@@ -281,10 +281,10 @@ namespace MITALOR.Windows
         private bool LoadFile(string restorationFileName)
         {
             window.Cursor = Cursors.Wait;
+            IViewController viewController = ApplicationServices.getService<IViewController>();
             IModel tempModel = null;
             try
             {
-                IViewController viewController = ApplicationServices.getService<IViewController>();
                 viewController.Enabled = false;
                 tempModel = viewController.Model;
                 // The model is detached while the root loads, so the view does not redraw
@@ -347,11 +347,10 @@ namespace MITALOR.Windows
             }
             catch (Exception ex)
             {
-                IViewController failedController = ApplicationServices.getService<IViewController>();
-                if (failedController.Model == null)
-                    failedController.Model = tempModel;
-                failedController.Enabled = true;
-                failedController.Refresh();
+                if (viewController.Model == null)
+                    viewController.Model = tempModel;
+                viewController.Enabled = true;
+                viewController.Refresh();
                 MessageBox.Show(ex.Message);
                 window.Cursor = Cursors.Arrow;
                 return false;
