@@ -54,10 +54,6 @@ namespace MITALOR.Calculation
         {
             if (IsSuccessful)
             {
-                // Builds a fresh core before notifying, so listeners reading
-                // SelectedCalculationCore after this call see the new instance, not the one
-                // IsSuccessful was read from.
-                SetCalculationCore();
                 fireCalculated();
             }
             else fireCleared();
@@ -229,15 +225,14 @@ namespace MITALOR.Calculation
             try
             {
                 CancellationPending = false;
-                // Always replaces the core, so the IsBusy check below only sees the freshly
-                // created instance.
-                SetCalculationCore();
-                if (this.calculationCore.IsBusy)
+                if (this.IsBusy)
                 {
                     // A busy core turns this call into a cancel instead of starting a second run.
                     Cancel();
                     return;
                 }
+                // Each run gets a fresh core.
+                SetCalculationCore();
                 this.calculationCore.Calculate(Position);
             }
             catch (Exception ex)

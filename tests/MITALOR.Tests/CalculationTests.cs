@@ -89,6 +89,23 @@ namespace MITALOR.Tests
         }
 
         [Fact]
+        public void AStartDuringARunCancelsItAndStartsNoSecondRun()
+        {
+            Session.Model.Loads.Nd[Pointload.kN] = 5;
+            ICalculationService service = ApplicationServices.getService<ICalculationService>();
+            var listener = new CalculatedListener();
+            service.attach(listener);
+
+            service.Start();
+            service.Start();
+            Assert.True(SpinWait.SpinUntil(() => !service.IsBusy, TimeSpan.FromSeconds(60)));
+            bool calculated = listener.Done.Wait(200);
+            service.detach(listener);
+
+            Assert.False(calculated);
+        }
+
+        [Fact]
         public void TwoCouplersAreCalculatedAndALoadBeyondCapacityFails()
         {
             IPosition position = Session.Model;
