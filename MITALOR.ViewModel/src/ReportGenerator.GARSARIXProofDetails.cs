@@ -1072,7 +1072,7 @@ namespace MITALOR.ViewModel
                 row.Add(string.Format("= {0} * {1}{2} * {3}{4}", cssr.ToString("0.0", invC),
                                             fck_cube.ToString("0.0", invC), Superscript("0.5", "", false),
                                             results.VCPF.Hef.ToString("0.0", invC), Superscript("1.5", "", false)));
-                row.Add(string.Format("= {0} kN", (results.VCCF.K_cr * Math.Sqrt(fck_cube) * Math.Pow(results.VCCF.Hef, 1.5) / 1000.0).ToString("0.00", invC)));
+                row.Add(string.Format("= {0} kN", results.VCPF.NRkc0.ToString("0.00", invC)));
                 StSv.Add(row);
 
                 row = new List<string>() { String.Format("h" + sAnchMoved + "{0}", Subscript("ef", "", false)), "", "" };
@@ -1316,9 +1316,8 @@ namespace MITALOR.ViewModel
                 row.Add(String.Format("= {0}", beta));
 
                 // When the combined exponent α is about 2/3 (within 0.01), the quadratic row is
-                // replaced by the 2/3-exponent row before it is added. This test reads the results
-                // of the check with a lever arm even in this branch.
-                if (Math.Abs(results.VCTSOF.Alpha - 2.0 / 3.0) < 0.01)
+                // replaced by the 2/3-exponent row before it is added.
+                if (Math.Abs(results.VCTSSF.Alpha - 2.0 / 3.0) < 0.01)
                 {
                     row = new List<string>() { String.Format("{0}{1}{2} + {0}{1}{3}",SymbolCodes.beta, Superscript("2/3", "",false), Subscript("N", "", false), Subscript("V", "", false)),
                                                 String.Format("= (N{0}/N{1}){2} + (V{0}/V{1}){2}", Subscript("Ed", "", false),  Subscript("Rd", "", false), Superscript("2/3", "",false))};
@@ -1347,9 +1346,9 @@ namespace MITALOR.ViewModel
                     betaV = "∞";
                     beta = "∞";
                 }
-                // The row shows whichever combined form is greater than the other: the linear sum
-                // divided by 1.2 or the 1.5-power sum. For example, βN = 0.5 and βV = 0.5 give
-                // 0.833 against 0.707, so the linear sum 1.000 is printed.
+                // The row shows the combined form that the calculation kept, the smaller one: the
+                // linear sum divided by 1.2 or the 1.5-power sum. For example, βN = 0.5 and
+                // βV = 0.5 give 0.833 against 0.707, so the 1.5-power sum is printed.
                 if ((results.VCTSOF.NBeta + results.VCTSOF.VBeta) / 1.2 < Math.Pow(results.VCTSOF.NBeta, 1.5) + Math.Pow(results.VCTSOF.VBeta, 1.5))
                 {
                     row = new List<string>() { String.Format("{0}{1} + {0}{2}", SymbolCodes.beta,  Subscript("N", "", false), Subscript("V", "", false)),

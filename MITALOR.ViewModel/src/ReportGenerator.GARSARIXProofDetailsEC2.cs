@@ -1491,7 +1491,7 @@ namespace MITALOR.ViewModel
                 }
 
                 // k1 is shown as 12.7 for uncracked concrete and 8.9 for cracked concrete or the
-                // fire case. The printed result comes from the cone check's stored values.
+                // fire case. The printed result is the one that the pry-out check stored.
                 double k1 = 12.7;
                 if (precastElement.IsCracked || isTycRes)
                     k1 = 8.9;
@@ -1515,7 +1515,7 @@ namespace MITALOR.ViewModel
                     ));
                 NBAQValues.Add(string.Format(
                     "= {0} kN",
-                    (results.VCCF.K_cr * Math.Sqrt(fckc) * Math.Pow(results.VCCF.Hef, 1.5) / 1000).ToString("0.00", CultureInfo.InvariantCulture)));
+                    (results.VCPF.NRkc0).ToString("0.00", CultureInfo.InvariantCulture)));
                 rows.Add(NBAQValues);
 
                 List<string> hNpValues = new List<string>();
