@@ -1517,16 +1517,15 @@ namespace MITALOR.ViewModel
                     case EAnchorType.ArtikelNr8:
                     case EAnchorType.ArtikelNr9:
 
-                        // Same diameter limits as for PrecastEL1, using fastener 2's Hef and
-                        // PrecastEL2's cover. Here the first two entries are the conditional ones
-                        // and the third is always added.
+                        // Same diameter limits and entries as for PrecastEL1, using fastener 2's
+                        // Hef and PrecastEL2's cover.
                         double maxMITALOR_2dLeg = Math.Floor((((IPrecastCoupler)Position.Fastener2).Hef - Position.PrecastEL2.Cnom[Linear.mm]) / 4.0);
                         double maxMITALOR_2dHalfsleeve = Math.Floor((((IPrecastCoupler)Position.Fastener2).Hef - Position.PrecastEL2.Cnom[Linear.mm] - 15) / 4.0);
+                        stirrupList.Add(MenuResource.SupReStirrupMITALOR1);
                         if (Position.PrecastEL2.SupReT.ReT_Ds <= maxMITALOR_2dLeg)
-                            stirrupList.Add(MenuResource.SupReStirrupMITALOR1);
-                        if (Position.PrecastEL2.SupReT.ReT_Ds <= maxMITALOR_2dHalfsleeve)
                             stirrupList.Add(MenuResource.SupReStirrupMITALOR2);
-                        stirrupList.Add(MenuResource.SupReStirrupMITALOR3);
+                        if (Position.PrecastEL2.SupReT.ReT_Ds <= maxMITALOR_2dHalfsleeve)
+                            stirrupList.Add(MenuResource.SupReStirrupMITALOR3);
 
                         break;
                     case EAnchorType.ArtikelNr10:
