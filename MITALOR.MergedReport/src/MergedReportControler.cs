@@ -314,8 +314,8 @@ namespace MITALOR.MergedReport
 
         /// <summary>
         /// Each XPS part is converted to a PDF file beside it (same name, "xps" swapped for "pdf")
-        /// and its pages are appended. A part that fails to close, convert or open is skipped
-        /// without notice.
+        /// and its pages are appended. A part that fails to close, convert or open ends the merge
+        /// with its error.
         /// </summary>
         public void MergeXpsDocumentToPdf(string newFile, List<XpsDocument> sourceDocuments, List<string> tempnamelist)
         {
@@ -348,6 +348,7 @@ namespace MITALOR.MergedReport
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             mergedDocument.Save(newFile);
