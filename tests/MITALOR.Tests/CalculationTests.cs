@@ -91,7 +91,6 @@ namespace MITALOR.Tests
         [Fact]
         public void AStartDuringARunCancelsItAndStartsNoSecondRun()
         {
-            Session.Model.Loads.Nd[Pointload.kN] = 5;
             ICalculationService service = ApplicationServices.getService<ICalculationService>();
             var listener = new CalculatedListener();
             service.attach(listener);
